@@ -1,0 +1,11 @@
+namespace Prime31 {
+public enum GPGQuestState
+{
+	Upcoming,
+	Open,
+	Accepted,
+	Completed,
+	Expired,
+	Failed
+}
+}
