@@ -136,6 +136,7 @@ public class Enemy_Ship_Boss : MonoBehaviour
 		
 		if(TimeBarOn == true)
 		{
+			TimeBar.SetActive(true);
 			// Sends only when the whole second changes, e.g. 9.9 to 8.99 sends 8 once.
 			if((int)lasttime != RemainTime)
 			{

@@ -253,6 +253,7 @@ public class Enemy_Ship_battle : MonoBehaviour
                 text.SendMessage("SetTextData", getsliver, SendMessageOptions.DontRequireReceiver);
             }
 
+            DropItem();
             StartCoroutine("DesThisOb");
         }
     }

@@ -261,7 +261,7 @@ namespace UnityEngine.Headless
 			bool wasLoading = loading;
 			loading = true;
 			GameObject copy;
-			try { copy = CloneTree(source, map); }
+			try { copy = CloneTree(source, map, true); }
 			finally { loading = wasLoading; }
 			if (parent != null) copy.transform.SetParent(parent, false);
 			if (position.HasValue) copy.transform.position = position.Value;
@@ -281,9 +281,9 @@ namespace UnityEngine.Headless
 			return map[original];
 		}
 
-		static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
+		static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map, bool root)
 		{
-			var copy = new GameObject(source.isPrefab || source.transform.parent == null ? source.name + "(Clone)" : source.name);
+			var copy = new GameObject(root ? source.name + "(Clone)" : source.name);
 			copy.tag = source.tag;
 			copy.layer = source.layer;
 			copy.activeSelfValue = source.activeSelfValue;
@@ -308,7 +308,7 @@ namespace UnityEngine.Headless
 			}
 			foreach (var child in source.transform.children.ToArray())
 			{
-				var cg = CloneTree(child.gameObject, map);
+				var cg = CloneTree(child.gameObject, map, false);
 				cg.transform.SetParent(copy.transform, false);
 			}
 			return copy;

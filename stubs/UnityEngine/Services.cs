@@ -144,7 +144,8 @@ namespace UnityEngine
 		public static void LogException(Exception e)
 		{
 			Engine.Errors.Add(e.ToString());
-			Console.Error.WriteLine("Exception: " + e);
+			string[] lines = e.ToString().Split('\n');
+			Console.Error.WriteLine("Exception: " + lines[0].Trim() + (lines.Length > 1 ? " " + lines[1].Trim() : ""));
 		}
 	}
 
