@@ -1,0 +1,30 @@
+// Starts the game as the start program does, in a fresh save folder, and types its commands.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+	/// <summary>A first start with an empty save folder.</summary>
+	public static void NewGame()
+	{
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Restart();
+	}
+
+	/// <summary>Starts the player again on the same save folder.</summary>
+	public static void Restart() { Program.Start(); }
+
+	public static string Run(string commands)
+	{
+		string output = "";
+		foreach (var line in commands.Split('\n')) output += Program.Run(line.Trim());
+		return output;
+	}
+
+	public static GameScript_Main Main { get { return GameScript_Main.instance; } }
+	public static GameData Data { get { return DataManager.Instance.gameData; } }
+}
