@@ -17,7 +17,8 @@ namespace UnityEngine.Headless
 		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		static readonly HashSet<long> contacts = new HashSet<long>();
 		static readonly Dictionary<Object, long> ids = new Dictionary<Object, long>();
-		static readonly Dictionary<string, MethodInfo[]> methodCache = new Dictionary<string, MethodInfo[]>();
+		static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
+		static readonly Dictionary<Type, List<Component>> byType = new Dictionary<Type, List<Component>>();
 		static readonly List<Action> later = new List<Action>();
 		static bool loading;
 		static string pendingLevel;
@@ -35,7 +36,7 @@ namespace UnityEngine.Headless
 		public static void Reset()
 		{
 			foreach (var go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
-			objects.Clear(); behaviours.Clear(); loadQueue.Clear(); destroyQueue.Clear();
+			objects.Clear(); behaviours.Clear(); loadQueue.Clear(); destroyQueue.Clear(); byType.Clear();
 			contacts.Clear(); ids.Clear(); Errors.Clear(); later.Clear();
 			pendingLevel = null; LoadedLevel = null; loading = false; fixedAccumulator = 0f; QuitRequested = false;
 			Time.ResetClock();
@@ -74,6 +75,7 @@ namespace UnityEngine.Headless
 			foreach (var c in go.components)
 			{
 				loadQueue.Remove(c);
+				Unindex(c);
 				if (c is MonoBehaviour mb) behaviours.Remove(mb);
 			}
 			foreach (Transform child in go.transform) AsPrefab(child.gameObject);
@@ -84,12 +86,10 @@ namespace UnityEngine.Headless
 
 		public static IEnumerable<T> FindAll<T>()
 		{
-			foreach (var go in objects.ToArray())
-			{
-				if (!go.activeInHierarchy) continue;
-				if (go is T g) yield return g;
-				foreach (var c in go.components.ToArray()) if (c is T t && !c.destroyed) yield return t;
-			}
+			foreach (var pair in new List<KeyValuePair<Type, List<Component>>>(byType))
+				if (typeof(T).IsAssignableFrom(pair.Key))
+					foreach (var c in pair.Value.ToArray())
+						if (!c.destroyed && c.gameObject.activeInHierarchy && c is T t) yield return t;
 		}
 
 		// ---- frames ----
@@ -191,6 +191,8 @@ namespace UnityEngine.Headless
 		internal static void ComponentAdded(Component c)
 		{
 			if (c.gameObject.isPrefab) return;
+			if (!byType.TryGetValue(c.GetType(), out var list)) byType[c.GetType()] = list = new List<Component>();
+			list.Add(c);
 			if (c is MonoBehaviour mb) behaviours.Add(mb);
 			if (loading) { loadQueue.Add(c); return; }
 			if (c is MonoBehaviour m && c.gameObject.activeInHierarchy) Activate(m);
@@ -364,6 +366,7 @@ namespace UnityEngine.Headless
 			else if (obj is Component comp && !(comp is Transform))
 			{
 				if (comp is MonoBehaviour mb) { Deactivate(mb); behaviours.Remove(mb); }
+				Unindex(comp);
 				comp.gameObject.components.Remove(comp);
 				comp.destroyed = true;
 			}
@@ -379,6 +382,7 @@ namespace UnityEngine.Headless
 				foreach (var c in g.components)
 				{
 					c.destroyed = true;
+					Unindex(c);
 					if (c is MonoBehaviour mb) { behaviours.Remove(mb); foreach (var co in mb.coroutines.ToArray()) co.Stop(); }
 				}
 			}
@@ -401,9 +405,14 @@ namespace UnityEngine.Headless
 				Debug.LogError("SendMessage " + method + " has no receiver! (" + (go ? go.name : "null") + ")");
 		}
 
+		static void Unindex(Component c)
+		{
+			if (byType.TryGetValue(c.GetType(), out var list)) list.Remove(c);
+		}
+
 		static MethodInfo Find(Type type, string name, object value, bool hasValue)
 		{
-			string key = type.FullName + "." + name;
+			var key = (type, name);
 			if (!methodCache.TryGetValue(key, out MethodInfo[] candidates))
 			{
 				var list = new List<MethodInfo>();
