@@ -32,7 +32,8 @@ public static class Scenes
 		db.MSHIP_MAX_NUM = 41;
 		db.SKILL_UPGRADE_MAX_LV = 20;
 		Add<FrameManager>();
-		Fill(Add<BGM_MANAGER>(), "BGM", 3, "SFX", 1);
+		// One track, the logo's: the lobby sets "bgm" 1 and plays its own music (InGameBgm, option bgmoff).
+		Fill(Add<BGM_MANAGER>(), "BGM", 1, "SFX", 1);
 		Add<Main_Vip>();
 		Add<SocialManager>();
 		Add<SceneLoader>().Next = "GamePlay";
@@ -56,6 +57,8 @@ public static class Scenes
 		fx.UIEF_CRAFT_MSHIP = ShipMessage("UIEF_CRAFT_MSHIP");
 		fx.SMG_TP_NEED = Message("SMG_TP_NEED", "Not enough TP");
 		fx.SMG_LP_NEED = Message("SMG_LP_NEED", "Not enough LP");
+		Under(fx.UI_SYSTEM_MSG, fx.Label_System_Msg.gameObject);
+		Under(fx.UI_GLOW_MSG, fx.Label_Glow_Msg.gameObject);
 		Add<LobbyObManager>().EF_BUY_OB = Fx("EF_BUY", 1f);
 		var spawn = Add<Spwan_Manager>();
 		spawn.Ob_Enemy = new[] { EnemyShip("Enemy_Ship", false), EnemyShip("Enemy_Ship_Golden", true) };
@@ -82,19 +85,35 @@ public static class Scenes
 		var tutorial = Fill(Add<Lobby_Tutorial>(), "UI_INVEN_TUTORIAL", 5);
 		foreach (Transform t in tutorial.transform) t.SetParent(main.UI_TUTORIAL.transform, false);
 		Fill(Add<GameScript_UI_Lobby>());
-		Fill(Add<Lobby_Infor_UI>());
+		Fill(Add<Lobby_Infor_UI>(null, main.UI_T_Inven_MShip[2].transform));
 		Add<Lobby_Ingame>();
 		Add<UnityAds_PELDERIX>();
 		Add<UnityAds_GSS>();
 		var shop = Fill(Add<Shop_Script>(), "BTN_BUY_INAPP", 10, "BTN_BUYED_INAPP", 10);
 		shop.SEND_ANDROID_LISTENSER = Add<Inapp_Listener>().gameObject;
+		Under(shop.BTN_BUY_Ticket_ADS, shop.Sprite_Btn_Buy_Ticket_Ads.gameObject);
+		Under(shop.BTN_BUY_Ticket_ADS2, shop.Sprite_Btn_Buy_Ticket_Ads2.gameObject);
+		Under(shop.BTN_TIME_Ticket_ADS, shop.Label_Time_Ticket_Ads.gameObject);
+		Under(shop.BTN_TIME_Ticket_ADS2, shop.Label_Time_Ticket_Ads2.gameObject);
+		Under(shop.BTN_TIME_MATERIAL_ADS, shop.Label_Time_Material_Ads.gameObject);
+		Under(shop.BTN_TIME_MATERIAL_ADS2, shop.Label_Time_Material_Ads2.gameObject);
+		for (int i = 0; i < 4; i++) Under(main.BTN_GI_STREAM[i], main.Label_GI_TIME[i].gameObject);
 		Add<FullAD_Ingame>();
 		Add<Admob_Main>();
 		Add<Out_Banner>();
 		Add<Coupon_Cymelix>();
 		Add<Adpopcon_Listener>().SENDGETGOLDOB = Add<Adpopcon_Script>().gameObject;
-		Fill(Add<Lobby_Btn_UnlockManager>(), "BTN_BOT_COLLIDER", 6, "BTN_BOT_LOCKIMG", 6, "BTN_TAP_COLLIDER", 11,
-			"BTN_TAP_LOCKIMG", 11, "BTN_INTAP_COLLIDER", 4, "BTN_INTAP_LOCKIMG", 4);
+		var unlock = Add<Lobby_Btn_UnlockManager>();
+		GameObject[] inven = main.UI_OPEN_INVEN, mship = main.UI_T_Inven_MShip;
+		unlock.BTN_BOT_COLLIDER = new[] { Tab(main.UI_ALL, "selectbot", 0), Tab(main.UI_ALL, "selectbot", 1), Tab(main.UI_ALL, "selectbot", 2),
+			Tab(main.UI_ALL, "selectbot", 3), Tab(main.UI_ALL, "selectbot", 4), Tab(main.UI_ALL, "selectbot", 6) };
+		unlock.BTN_TAP_COLLIDER = new[] { Tab(inven[0], "SelectTurretInven", 1), Tab(inven[0], "SelectTurretInven", 2), Tab(inven[0], "SelectTurretInven", 3),
+			Tab(inven[1], "SelectReserchInven", 1), Tab(inven[1], "SelectReserchInven", 2), Tab(inven[1], "SelectReserchInven", 3),
+			Tab(inven[2], "SelectMShipInven", 1), Tab(inven[2], "SelectMShipInven", 0), Tab(inven[3], "SelectPlanetInven", 1),
+			Tab(inven[3], "SelectPlanetInven", 2), Tab(inven[4], "SelectShopInven", 1) };
+		unlock.BTN_INTAP_COLLIDER = new[] { Tab(mship[1], "select_middle_3_2", 0), Tab(mship[1], "select_middle_3_2", 1),
+			Tab(mship[1], "select_middle_3_2", 2), Tab(mship[1], "select_middle_3_2", 3) };
+		Fill(unlock, "BTN_BOT_LOCKIMG", 6, "BTN_TAP_LOCKIMG", 11, "BTN_INTAP_LOCKIMG", 4);
 		Fill(Add<UIEF_W_Script>(), "UI_EFFECT", 0, "UNLOCK_NGUI_EF", 0, "LVUP_TURRET", 13, "LVUP_TURRET_SP", 9,
 			"LVUP_SKILL", 11, "LVUP_MSHIP", 42, "LVUP_FSHIP", 9, "LVUP_RESERCH", 100);
 		Fill(Add<Quest_Script>(), "Red_Icon_InInven", 2, "UI_QUEST_ACTIVE_DEACTIVE", 0);
@@ -119,6 +138,9 @@ public static class Scenes
 		Under(main.UI_T_Inven_Planet[0], main.Ob_UI_Middle_8_1);
 		Under(main.UI_T_Inven_Shop[0], main.Ob_UI_Middle_5_1);
 		Under(main.UI_T_Inven_Shop[1], main.Ob_UI_Middle_5_2);
+		Under(inven[3], main.Label_PlanetBattle.gameObject, main.Label_BossRaid.gameObject);
+		Under(inven[4], main.Label_PlanetBattle_inshop.gameObject, main.Label_BossRaid_inshop.gameObject);
+		Under(inven[5], main.Label_O_Banner.gameObject);
 
 		for (int i = 1; i <= 12; i++)
 			Card<Btn_Turret>("Btn_Turret", i, main.UI_T_Inven_Turret[(i - 1) / 4], "BTN_BUY", "BTR", "BTN_UPGRADE", "UTR", "BTN_ONOFF", "BTR_ONOFF", "BTN_INFOR", null);
@@ -159,9 +181,18 @@ public static class Scenes
 		Fill(Add<Btn_Unityads>("Btn_Unityads_Gold", free)).GoldForm = true;
 	}
 
-	static void Under(GameObject parent, GameObject[] children)
+	static void Under(GameObject parent, params GameObject[] children)
 	{
 		foreach (var c in children) c.transform.SetParent(parent.transform, false);
+	}
+
+	/// <summary>A tab button that a level lock holds (named METHOD.N): a tap sends METHOD with N to GameScript_Main.</summary>
+	static BoxCollider Tab(GameObject parent, string method, int number)
+	{
+		var button = Add<Btn_SendNum>(method + "." + number, parent.transform);
+		button.MethodName = method;
+		button.SetNumThisNum(number);
+		return button.gameObject.AddComponent<BoxCollider>();
 	}
 
 	/// <summary>A card with its number and its buttons (field, GameScript_Main method, ...).</summary>
@@ -176,7 +207,22 @@ public static class Scenes
 			button.gameObject.AddComponent<BoxCollider>();
 			SetField(card, buttons[i], button.gameObject);
 		}
-		return Fill(card, "Sprite_Flame", 2);
+		Fill(card, "Sprite_Flame", 2);
+		// Price and lock labels sit on their button (named BUTTON.Label), seen only while it is. Turret, item
+		// and fleet cards write the upgrade price into Label_BuyPrice and the buy price into Label_UpgradePrice.
+		string[] onButton = typeof(T) == typeof(Btn_Mship) ? new[] { "Label_BuyPrice", "BTN_BUY", "Label_UpgradePrice", "BTN_UPGRADE", "Label_LockText", "BTN_LOCK" }
+			: typeof(T) == typeof(Btn_Planet) || typeof(T) == typeof(Btn_Skill) ? new[] { "Label_UpgradePrice", "BTN_UPGRADE" }
+			: typeof(T) == typeof(Btn_Skill_Buy) ? new[] { "Label_Price", "BTN_BUY" }
+			: typeof(T) == typeof(Lobby_Book_Mship) ? new string[0]
+			: new[] { "Label_BuyPrice", "BTN_UPGRADE", "Label_UpgradePrice", "BTN_BUY", "Label_LockText", "BTN_LOCK" };
+		for (int i = 0; i + 1 < onButton.Length; i += 2)
+		{
+			var label = (Component)typeof(T).GetField(onButton[i]).GetValue(card);
+			var button = (GameObject)typeof(T).GetField(onButton[i + 1]).GetValue(card);
+			label.transform.SetParent(button.transform, false);
+			label.name = button.name + ".Label";
+		}
+		return card;
 	}
 
 	static GameObject PlayerShip(bool inBattle)
@@ -319,6 +365,8 @@ public static class Scenes
 		foreach (var panel in new[] { ui.OB_RESULT, ui.OB_CLEAR, ui.OB_GAMEOVER }) panel.SetActive(false);
 		foreach (var label in new[] { ui.Label_Silver, ui.Label_Redgem, ui.Label_Planet, ui.Label_Mship, ui.Label_Mship_0 })
 			label.transform.SetParent(ui.OB_RESULT.transform, false);
+		Add<UILabel>("Game_Battle_UI.Label_Clear", ui.OB_CLEAR.transform).text = "STAGE CLEAR";
+		Add<UILabel>("Game_Battle_UI.Label_GameOver", ui.OB_GAMEOVER.transform).text = "GAME OVER";
 		Body(At(Add<Planet_Battle>("Planet"), 0f, -4.2f), "PLANET", 6f, 1f);
 
 		var game = Add<GameScript_Battle_Game>();
@@ -328,6 +376,9 @@ public static class Scenes
 		game.OB_ITEM_ETC = Shooters("Item", 9, game.transform);
 		game.MShipOb = Ships(game.transform);
 		Fill(game, "UI_OB_SKILL", 4);
+		Under(game.OB_BAR_BOSSHP, game.UI_BAR_BOSS_HP.gameObject, game.Label_Boss_Hp.gameObject);
+		Under(game.OB_BAR_PLAYERHP, game.UI_BAR_PLAYER_HP.gameObject, game.Label_Player_Hp.gameObject);
+		game.OB_BAR_BOSSHP.SetActive(false);
 	}
 
 	static GameObject BattleShip()
@@ -356,7 +407,7 @@ public static class Scenes
 	{
 		return Prefab<Enemy_Boss_Planet>("Enemy_Boss_Planet", e =>
 		{
-			e.Default_Hp = 100; e.Speed_Move = 0.25f;
+			e.Default_Hp = 1500; e.Speed_Move = 0.25f;
 			Fill(e, "ThisSprite", 3);
 			Body(e, "ENEMY", 1.5f, 1f);
 		});
@@ -366,7 +417,7 @@ public static class Scenes
 	{
 		return Prefab<Enemy_Boss_BR>("Enemy_Boss_BR", e =>
 		{
-			e.Default_Hp = 100; e.Bim_Persent = 20; e.Speed_Move = 1f; e.Speed_Move_RL = 0.5f; e.at_speed = 3f; e.WaitTime = 1f;
+			e.Default_Hp = 1000; e.Bim_Persent = 20; e.Speed_Move = 1f; e.Speed_Move_RL = 0.5f; e.at_speed = 3f; e.WaitTime = 1f;
 			e.Bim = EnemyShot("Bullet_Enemy_Beam");
 			Fill(e, "Bim_Pos", 2);
 			e.Bim_Pos[0].transform.localPosition = new Vector3(-0.5f, -0.5f, 0f);

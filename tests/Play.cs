@@ -12,6 +12,8 @@ public static class Play
 	public static void NewGame()
 	{
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Prime31.AdMobAndroid.Reset();
+		Prime31.PlayGameServices.signOut();
 		Restart();
 	}
 

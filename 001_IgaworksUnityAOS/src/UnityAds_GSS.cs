@@ -17,4 +17,10 @@ public class UnityAds_GSS : MonoBehaviour {
 	{
 		UnityAds_PELDERIX.ShowVideo(PLACEMENT_ID,GameScript_Main.instance.BuyGI_Video);
 	}
+
+	// The free silver (0) / gold (1) ad buttons that Btn_Unityads labels.
+	public void VideVideo_Unityads(int gold_)
+	{
+		UnityAds_PELDERIX.ShowVideo(PLACEMENT_ID,gold_==0 ? (System.Action)GameScript_Main.instance.GetUnityAds : GameScript_Main.instance.GetUnityAds_GOLD);
+	}
 }
