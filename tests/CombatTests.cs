@@ -73,7 +73,7 @@ public class CombatTests
 		Play.Run("tap GameScript_Main Btn_GT\nwait 1");
 		double silver = Play.Main.sliver;
 		Until(() => Play.Main.sliver > silver, 10);
-		Assert.Empty(All<Text_Data>().Where(t => t.name.StartsWith("Text_Silver")));
+		Assert.DoesNotContain(All<Text_Data>(), t => t.name.StartsWith("Text_Silver"));
 		Assert.Empty(Engine.Errors);
 	}
 
