@@ -19,10 +19,7 @@ public class CombatTests
 	/// <summary>A new game with the given saved state, started again on it, random numbers fixed.</summary>
 	static void Game(Action<GameData> setup)
 	{
-		Play.NewGame();
-		setup(Play.Data);
-		DataManager.Instance.SaveData();
-		Play.Restart();
+		Play.SavedGame(setup);
 		UnityEngine.Random.InitState(7);
 	}
 

@@ -26,11 +26,7 @@ public class LobbyTests
 	/// <summary>A saved game at the given level (and optional other data), started again.</summary>
 	static void SavedGame(int level, System.Action<GameData> more = null)
 	{
-		Play.NewGame();
-		Play.Data.playerLevel = level;
-		if (more != null) more(Play.Data);
-		DataManager.Instance.SaveData();
-		Play.Restart();
+		Play.SavedGame(d => { d.playerLevel = level; if (more != null) more(d); });
 	}
 
 	[Fact]

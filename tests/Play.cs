@@ -8,12 +8,22 @@ using Xunit;
 
 public static class Play
 {
-	/// <summary>A first start with an empty save folder.</summary>
+	/// <summary>A first start with an empty save folder; random numbers fixed, so each test repeats.</summary>
 	public static void NewGame()
 	{
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Prime31.AdMobAndroid.Reset();
 		Prime31.PlayGameServices.signOut();
+		UnityEngine.Random.InitState(1);
+		Restart();
+	}
+
+	/// <summary>A new game whose saved data the setup changes, loaded by a fresh start.</summary>
+	public static void SavedGame(Action<GameData> setup)
+	{
+		NewGame();
+		setup(Data);
+		DataManager.Instance.SaveData();
 		Restart();
 	}
 

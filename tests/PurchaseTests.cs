@@ -12,11 +12,7 @@ public class PurchaseTests
 	/// <summary>A saved game at this level with what set gives it, loaded by a fresh start.</summary>
 	static void Begin(int level, Action<GameData> set)
 	{
-		Play.NewGame();
-		Play.Data.playerLevel = level;
-		set(Play.Data);
-		DataManager.Instance.SaveData();
-		Play.Restart();
+		Play.SavedGame(d => { d.playerLevel = level; set(d); });
 	}
 
 	static bool Shown(string name) { return GameObject.Find(name) != null; }
