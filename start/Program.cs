@@ -11,7 +11,7 @@ public static class Program
 	const string Help = @"commands:
   show                      what is on screen: currencies, active labels, enemies with their HP
   wait N                    run N seconds of game time
-  tap OBJECT [METHOD] [N]   an NGUI tap: METHOD (default OnClick) sent to OBJECT, with number N
+  tap BUTTON [N]            tap a button on screen (N: the stage typed for gospace, go_planet, go_bossraid)
   key back                  the Back key
   touch X Y | release       touch the screen at pixel X,Y (the player ship follows) / lift the finger
   coupon-known CODE QTY     the coupon service knows CODE, worth QTY
@@ -74,7 +74,7 @@ public static class Program
 				IgaworksUnityAOS.IgaworksUnityPluginAOS.Coupon.AddCoupon(w[1], 1, w[1], long.Parse(w[2]));
 				return "";
 			case "coupon":
-				IgaworksUnityAOS.IgaworksUnityPluginAOS.Coupon.EnterCode(w[1]);
+				IgaworksUnityAOS.IgaworksUnityPluginAOS.Coupon.EnterCode(w.Length > 1 ? w[1] : "");
 				Engine.Frame();
 				return "";
 			case "offer":
@@ -91,16 +91,23 @@ public static class Program
 		return "unknown command: " + w[0] + " (type 'help')\n";
 	}
 
+	/// <summary>The buttons whose message takes the stage that the player types.</summary>
+	static readonly string[] Typed = { "gospace", "go_planet", "go_bossraid" };
+
+	/// <summary>An NGUI tap on a button on screen; a tap that loads a scene runs frames until it has started.</summary>
 	static string Tap(string[] w)
 	{
-		GameObject target = Engine.SceneObjects().FirstOrDefault(g => g.name == w[1] && g.activeInHierarchy);
-		if (target == null) return "no object named " + w[1] + " on screen\n";
-		var collider = target.GetComponent<BoxCollider>();
-		if (collider != null && !collider.enabled) return w[1] + " is locked\n";
-		string method = w.Length > 2 ? w[2] : "OnClick";
-		if (w.Length > 3) target.SendMessage(method, int.Parse(w[3]), SendMessageOptions.RequireReceiver);
-		else target.SendMessage(method, SendMessageOptions.RequireReceiver);
+		if (w.Length < 2) return "tap which button? (type 'help')\n";
+		Btn_SendNum button = Engine.FindAll<Btn_SendNum>().FirstOrDefault(b => b.name == w[1]);
+		if (button == null) return "no object named " + w[1] + " on screen\n";
+		if (!button.GetComponent<BoxCollider>().enabled) return w[1] + " is locked\n";
+		bool typed = Typed.Contains(button.MethodName);
+		if (typed != w.Length > 2) return typed ? w[1] + " needs the stage: tap " + w[1] + " N\n" : w[1] + " takes no number\n";
+		if (typed) button.SetNumThisNum(int.Parse(w[2]));
+		int loaded = Engine.LevelsLoaded;
+		button.SendMessage("OnClick", SendMessageOptions.RequireReceiver);
 		Engine.Frame();
+		if (Engine.LevelsLoaded != loaded) Engine.Frame();
 		return "";
 	}
 

@@ -2,7 +2,6 @@
 // objects with their scripts and inspector fields, placeholder objects where a field only needs one,
 // and the prefabs the scripts instantiate.
 using System;
-using System.Collections;
 using UnityEngine;
 using static Build;
 
@@ -88,7 +87,7 @@ public static class Scenes
 		Fill(Add<Lobby_Infor_UI>(null, main.UI_T_Inven_MShip[2].transform));
 		Add<Lobby_Ingame>();
 		Add<UnityAds_PELDERIX>();
-		Add<UnityAds_GSS>();
+		var videos = Add<UnityAds_GSS>();
 		var shop = Fill(Add<Shop_Script>(), "BTN_BUY_INAPP", 10, "BTN_BUYED_INAPP", 10);
 		shop.SEND_ANDROID_LISTENSER = Add<Inapp_Listener>().gameObject;
 		Under(shop.BTN_BUY_Ticket_ADS, shop.Sprite_Btn_Buy_Ticket_Ads.gameObject);
@@ -101,19 +100,10 @@ public static class Scenes
 		Add<FullAD_Ingame>();
 		Add<Admob_Main>();
 		Add<Out_Banner>();
-		Add<Coupon_Cymelix>();
-		Add<Adpopcon_Listener>().SENDGETGOLDOB = Add<Adpopcon_Script>().gameObject;
-		var unlock = Add<Lobby_Btn_UnlockManager>();
-		GameObject[] inven = main.UI_OPEN_INVEN, mship = main.UI_T_Inven_MShip;
-		unlock.BTN_BOT_COLLIDER = new[] { Tab(main.UI_ALL, "selectbot", 0), Tab(main.UI_ALL, "selectbot", 1), Tab(main.UI_ALL, "selectbot", 2),
-			Tab(main.UI_ALL, "selectbot", 3), Tab(main.UI_ALL, "selectbot", 4), Tab(main.UI_ALL, "selectbot", 6) };
-		unlock.BTN_TAP_COLLIDER = new[] { Tab(inven[0], "SelectTurretInven", 1), Tab(inven[0], "SelectTurretInven", 2), Tab(inven[0], "SelectTurretInven", 3),
-			Tab(inven[1], "SelectReserchInven", 1), Tab(inven[1], "SelectReserchInven", 2), Tab(inven[1], "SelectReserchInven", 3),
-			Tab(inven[2], "SelectMShipInven", 1), Tab(inven[2], "SelectMShipInven", 0), Tab(inven[3], "SelectPlanetInven", 1),
-			Tab(inven[3], "SelectPlanetInven", 2), Tab(inven[4], "SelectShopInven", 1) };
-		unlock.BTN_INTAP_COLLIDER = new[] { Tab(mship[1], "select_middle_3_2", 0), Tab(mship[1], "select_middle_3_2", 1),
-			Tab(mship[1], "select_middle_3_2", 2), Tab(mship[1], "select_middle_3_2", 3) };
-		Fill(unlock, "BTN_BOT_LOCKIMG", 6, "BTN_TAP_LOCKIMG", 11, "BTN_INTAP_LOCKIMG", 4);
+		var coupon = Add<Coupon_Cymelix>();
+		var offerwall = Add<Adpopcon_Script>();
+		Add<Adpopcon_Listener>().SENDGETGOLDOB = offerwall.gameObject;
+		Buttons(main, tutorial, shop, Add<Lobby_Btn_UnlockManager>(), coupon, offerwall, videos);
 		Fill(Add<UIEF_W_Script>(), "UI_EFFECT", 0, "UNLOCK_NGUI_EF", 0, "LVUP_TURRET", 13, "LVUP_TURRET_SP", 9,
 			"LVUP_SKILL", 11, "LVUP_MSHIP", 42, "LVUP_FSHIP", 9, "LVUP_RESERCH", 100);
 		Fill(Add<Quest_Script>(), "Red_Icon_InInven", 2, "UI_QUEST_ACTIVE_DEACTIVE", 0);
@@ -181,18 +171,122 @@ public static class Scenes
 		Fill(Add<Btn_Unityads>("Btn_Unityads_Gold", free)).GoldForm = true;
 	}
 
+	/// <summary>The lobby's buttons in their panels: the tabs (those that a level lock holds given to it), the
+	/// buttons that the scripts hold and show or hide, and the buttons that only the UI sends.</summary>
+	static void Buttons(GameScript_Main main, Lobby_Tutorial tutorial, Shop_Script shop, Lobby_Btn_UnlockManager unlock,
+		Coupon_Cymelix coupon, Adpopcon_Script offerwall, UnityAds_GSS videos)
+	{
+		GameObject[] inven = main.UI_OPEN_INVEN;
+		BoxCollider[] bot = Tabs(main.UI_ALL, "selectbot", 8), turret = Tabs(inven[0], "SelectTurretInven", 4),
+			research = Tabs(inven[1], "SelectReserchInven", 4), mship = Tabs(inven[2], "SelectMShipInven", 3),
+			planet = Tabs(inven[3], "SelectPlanetInven", 3), shopTabs = Tabs(inven[4], "SelectShopInven", 3);
+		Tabs(inven[5], "SelectOptionInven", 2);
+		Tabs(inven[6], "SelectIShipInven", 2);
+		Tabs(inven[7], "SelectBookInven", 2);
+		Tabs(main.UI_T_Inven_MShip[0], "select_middle_3_1", 2);
+		unlock.BTN_INTAP_COLLIDER = Tabs(main.UI_T_Inven_MShip[1], "select_middle_3_2", 4);
+		Tabs(main.UI_T_Inven_Shop[0], "select_middle_5_1", 3);
+		Tabs(main.UI_T_Inven_Shop[1], "select_middle_5_2", 3);
+		Tabs(main.UI_T_Inven_Planet[0], "select_middle_8_1", 2);
+		unlock.BTN_BOT_COLLIDER = new[] { bot[0], bot[1], bot[2], bot[3], bot[4], bot[6] };
+		unlock.BTN_TAP_COLLIDER = new[] { turret[1], turret[2], turret[3], research[1], research[2], research[3], mship[1], mship[0], planet[1], planet[2], shopTabs[1] };
+		Fill(unlock, "BTN_BOT_LOCKIMG", 6, "BTN_TAP_LOCKIMG", 11, "BTN_INTAP_LOCKIMG", 4);
+		Sends(unlock.BTN_PLUS_TP, "toreserch_tp");
+		Sends(unlock.BTN_PLUS_LP, "toreserch_tp");
+		Under(inven[0], unlock.BTN_PLUS_TP);
+		Under(inven[6], unlock.BTN_PLUS_LP);
+
+		Sends(tutorial.BTN_RIGHT, "toright", 0, tutorial);
+		Sends(tutorial.BTN_LEFT, "toleft", 0, tutorial);
+		Sends(tutorial.BTN_END, "toend", 0, tutorial);
+		for (int i = 0; i < 4; i++) Sends(main.UI_OB_SKILL[i], "skill" + i);
+		Under(main.UI_ALL, main.UI_OB_SKILL);
+		Button(main.UI_OPEN, "CloseUI", "CloseUI");
+		Button(main.UI_PAUSE, "tox", "tox");
+		Button(main.UI_PAUSE, "toexit", "toexit");
+		Button(main.UI_SAVE, "tosave", "tosave");
+		Button(main.UI_SAVE, "tox", "tox");
+		foreach (var method in new[] { "toload", "toload_new", "load_data_new", "Check_Saved_Data", "load_cancel_new" })
+			Button(main.UI_LOAD, method, method);
+
+		// Options, then the saved game.
+		GameObject[] option = main.UI_T_Inven_Option;
+		foreach (var method in new[] { "Btn_DT", "Btn_GT", "Btn_Banner", "Btn_BGM", "Btn_EFFECTSOUND", "Btn_EFFECT2D", "Btn_HPBAR_VIEW" })
+			Button(option[0], method, method);
+		Tabs(option[0], "Btn_Fps", 2);
+		foreach (var method in new[] { "to_s_save", "to_s_load", "resetall", "LoadThisScene" })
+			Button(option[1], method, method);
+
+		// Planet tab: stages (typed), prestige, planet battle, boss raid.
+		Button(main.Ob_UI_Middle_8_1[0], "gospace", "gospace");
+		Button(main.Ob_UI_Middle_8_1[1], "DeleteAllData", "DeleteAllData");
+		Button(main.UI_T_Inven_Planet[1], "go_planet", "go_planet");
+		Button(main.UI_T_Inven_Planet[2], "go_bossraid", "go_bossraid");
+
+		// Shop: in-app packs, gem packs with the magnet, the offerwall; ship material and tickets; free rewards.
+		for (int i = 0; i < shop.BTN_BUY_INAPP.Length; i++)
+		{
+			Sends(shop.BTN_BUY_INAPP[i], "purchase_inapp", i, shop);
+			Under(main.Ob_UI_Middle_5_1[0], shop.BTN_BUY_INAPP[i], shop.BTN_BUYED_INAPP[i]);
+		}
+		Tabs(main.Ob_UI_Middle_5_1[1], "buy_withgem", 4);
+		Sends(main.BTN_MAG_BUY, "Buy_mag");
+		Sends(main.BTN_MAG_EQUIPED, "mag_onoff");
+		Under(main.Ob_UI_Middle_5_1[1], main.BTN_MAG_BUY, main.BTN_MAG_EQUIPED);
+		Button(main.Ob_UI_Middle_5_1[2], "ViewFreeShop", "ViewFreeShop", 0, offerwall);
+		GameObject material = main.Ob_UI_Middle_5_2[0], tickets = main.Ob_UI_Middle_5_2[2], free = main.UI_T_Inven_Shop[2];
+		Button(material, "BUY_ship_material", "BUY_ship_material", 0, shop);
+		for (int i = 1; i <= 5; i++) Button(material, "BUY_ship_material_gem." + i, "BUY_ship_material_gem", i, shop);
+		Sends(shop.BTN_BUY_MATERIAL_ADS, "BUY_ship_material_ads", 0, shop);
+		Sends(shop.BTN_BUY_MATERIAL_ADS2, "BUY_ship_material_ads2", 0, shop);
+		Under(material, shop.BTN_BUY_MATERIAL_ADS, shop.BTN_TIME_MATERIAL_ADS, shop.BTN_BUY_MATERIAL_ADS2, shop.BTN_TIME_MATERIAL_ADS2);
+		Button(tickets, "BUY_Ticket_planetbattle", "BUY_Ticket_planetbattle", 0, shop);
+		Button(tickets, "BUY_Ticket_bossraid", "BUY_Ticket_bossraid", 0, shop);
+		Sends(shop.BTN_BUY_Ticket_ADS, "BUY_ticket_ads", 0, shop);
+		Sends(shop.BTN_BUY_Ticket_ADS2, "BUY_ticket_ads_2", 0, shop);
+		Under(tickets, shop.BTN_BUY_Ticket_ADS, shop.BTN_TIME_Ticket_ADS, shop.BTN_BUY_Ticket_ADS2, shop.BTN_TIME_Ticket_ADS2,
+			shop.Label_Price_Ticket_1.gameObject, shop.Label_Price_Ticket_2.gameObject);
+		Sends(shop.BTN_BUY_FREEGEM20_ADS, "tovideo_20gem_popup", 0, shop);
+		Under(free, shop.BTN_BUY_FREEGEM20_ADS);
+		Button(main.UI_REWARD, "tovideo_20gem", "tovideo_20gem", 0, shop);
+		for (int i = 0; i < 4; i++)
+		{
+			Sends(main.BTN_GI_BUY[i], i < 3 ? "Buy_GI_Video" : "Buy_Buff_Video", i);
+			Under(free, main.BTN_GI_BUY[i], main.BTN_GI_STREAM[i]);
+		}
+		for (int i = 0; i < 2; i++) Button(free, "VideVideo_Unityads." + i, "VideVideo_Unityads", i, videos);
+		Button(free, "tocou", "tocou", 0, coupon);
+	}
+
 	static void Under(GameObject parent, params GameObject[] children)
 	{
 		foreach (var c in children) c.transform.SetParent(parent.transform, false);
 	}
 
-	/// <summary>A tab button that a level lock holds (named METHOD.N): a tap sends METHOD with N to GameScript_Main.</summary>
-	static BoxCollider Tab(GameObject parent, string method, int number)
+	/// <summary>Tab buttons METHOD.0 .. METHOD.(count-1) under their panel; a tap sends METHOD with the tab's number.</summary>
+	static BoxCollider[] Tabs(GameObject panel, string method, int count)
 	{
-		var button = Add<Btn_SendNum>(method + "." + number, parent.transform);
+		var tabs = new BoxCollider[count];
+		for (int i = 0; i < count; i++) tabs[i] = Button(panel, method + "." + i, method, i).GetComponent<BoxCollider>();
+		return tabs;
+	}
+
+	/// <summary>A button of the game's UI, shown with its panel.</summary>
+	static Btn_SendNum Button(GameObject panel, string name, string method, int number = 0, Component target = null)
+	{
+		return Sends(Obj(name, panel.transform), method, number, target);
+	}
+
+	/// <summary>Makes an object a button (with the collider that a tap and a level lock need): a tap sends
+	/// METHOD with the number to the target, or to GameScript_Main when there is none.</summary>
+	static Btn_SendNum Sends(GameObject go, string method, int number = 0, Component target = null)
+	{
+		var button = go.AddComponent<Btn_SendNum>();
 		button.MethodName = method;
 		button.SetNumThisNum(number);
-		return button.gameObject.AddComponent<BoxCollider>();
+		if (target != null) button.Target = target.gameObject;
+		go.AddComponent<BoxCollider>();
+		return button;
 	}
 
 	/// <summary>A card with its number and its buttons (field, GameScript_Main method, ...).</summary>
@@ -201,12 +295,7 @@ public static class Scenes
 		var card = Add<T>(name + number, parent.transform);
 		SetField(card, typeof(T) == typeof(Lobby_Book_Mship) ? "Numb" : typeof(T) == typeof(Btn_Skill_Buy) ? "Skill_Index" : "NUMTHIS", number);
 		for (int i = 0; i + 1 < buttons.Length; i += 2)
-		{
-			var button = Add<Btn_SendNum>(card.name + "." + buttons[i], card.transform);
-			button.MethodName = buttons[i + 1];
-			button.gameObject.AddComponent<BoxCollider>();
-			SetField(card, buttons[i], button.gameObject);
-		}
+			SetField(card, buttons[i], Button(card.gameObject, card.name + "." + buttons[i], buttons[i + 1]).gameObject);
 		Fill(card, "Sprite_Flame", 2);
 		// Price and lock labels sit on their button (named BUTTON.Label), seen only while it is. Turret, item
 		// and fleet cards write the upgrade price into Label_BuyPrice and the buy price into Label_UpgradePrice.
@@ -234,6 +323,7 @@ public static class Scenes
 		player.boundary = new Done_Boundary { xMin = -2f, xMax = 2f, zMin = -3.5f, zMax = -2.5f };
 		player.gameObject.AddComponent<Rigidbody2D>();
 		Fill(player);
+		Sends(player.gameObject, "toskill_0", 0, player);
 		return player.gameObject;
 	}
 
@@ -376,6 +466,7 @@ public static class Scenes
 		game.OB_ITEM_ETC = Shooters("Item", 9, game.transform);
 		game.MShipOb = Ships(game.transform);
 		Fill(game, "UI_OB_SKILL", 4);
+		for (int i = 0; i < 4; i++) Sends(game.UI_OB_SKILL[i], "skill" + i, 0, game);
 		Under(game.OB_BAR_BOSSHP, game.UI_BAR_BOSS_HP.gameObject, game.Label_Boss_Hp.gameObject);
 		Under(game.OB_BAR_PLAYERHP, game.UI_BAR_PLAYER_HP.gameObject, game.Label_Player_Hp.gameObject);
 		game.OB_BAR_BOSSHP.SetActive(false);
@@ -424,18 +515,5 @@ public static class Scenes
 			e.Bim_Pos[1].transform.localPosition = new Vector3(0.5f, -0.5f, 0f);
 			Body(e, "ENEMY", 1.5f, 1f);
 		});
-	}
-}
-
-/// <summary>Scene content of the logo and loading scenes: moves on to the next scene.</summary>
-public class SceneLoader : MonoBehaviour
-{
-	public string Next;
-	public float Delay = 0.5f;
-
-	IEnumerator Start()
-	{
-		yield return new WaitForSeconds(Delay);
-		Application.LoadLevel(Next);
 	}
 }

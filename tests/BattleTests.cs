@@ -8,6 +8,15 @@ public class BattleTests
 	static GameScript_Battle_Game Battle { get { return GameScript_Battle_Game.instance; } }
 	static Mission_Manager Mission { get { return Mission_Manager.instance; } }
 
+	// The planet tab's battles: the planet battle opens at level 6, the boss raid at 12.
+	const string Planet = "tap selectbot.3\ntap SelectPlanetInven.1\ntap go_planet ", Raid = "tap selectbot.3\ntap SelectPlanetInven.2\ntap go_bossraid ";
+
+	/// <summary>A saved game at level 12 (both battles open), started again.</summary>
+	static void NewPlayer(System.Action<GameData> more = null)
+	{
+		Play.SavedGame(d => { d.playerLevel = 12; if (more != null) more(d); });
+	}
+
 	/// <summary>Turrets 1-6 and fleet ships 1-4 at level 20, equipped, saved and started again.</summary>
 	static void Equip()
 	{
@@ -36,8 +45,8 @@ public class BattleTests
 	[Fact]
 	public void TicketsStartBattlesAndNoTicketStaysInLobby()
 	{
-		Play.NewGame();
-		Play.Run("tap GameScript_Main go_bossraid 2\nwait 1");
+		NewPlayer();
+		Play.Run(Raid + "2\nwait 1");
 		Assert.Equal(Scenes.Battle, Application.loadedLevelName);
 		Assert.Equal(1, Mission.MODE);
 		Assert.Equal(2, Mission.STAGE);
@@ -49,7 +58,7 @@ public class BattleTests
 		Play.Restart();
 		Assert.Equal(0, Play.Main.Ticket_2);
 		Play.Main.Ticket_1 = 0;
-		string shown = Play.Run("tap GameScript_Main go_planet 1\ntap GameScript_Main go_bossraid 1\nwait 1\nshow");
+		string shown = Play.Run(Planet + "1\n" + Raid + "1\nwait 1\nshow");
 		Assert.Equal("GamePlay", Application.loadedLevelName);
 		Assert.Contains("Label_Glow_Msg: " + DataTableManager.Instance.GetLanguageData(226), shown);
 		Assert.Equal(0, Play.Main.Ticket_1);
@@ -59,12 +68,12 @@ public class BattleTests
 	[Fact]
 	public void SpentTicketsComeBackAfterTheirTimeOnThePlanetTab()
 	{
-		Play.NewGame();
+		NewPlayer();
 		Play.Main.Ticket_1 = 0;
 		Play.Main.Ticket_2 = 0;
 		DataStreamManager.instance.Time_occupation_T = 2.5f;
 		DataStreamManager.instance.Time_raid_T = 60.5f;
-		string shown = Play.Run("tap GameScript_Main selectbot 3\nwait 1\nshow");
+		string shown = Play.Run("tap selectbot.3\nwait 1\nshow");
 		Assert.Contains("Label_PlanetBattle: 0 / 1 (00:01)", shown);
 		Assert.Contains("Label_BossRaid: 0 / 1 (00:59)", shown);
 
@@ -85,8 +94,8 @@ public class BattleTests
 	[Fact]
 	public void NewPlayerIsShotDownAndKeepsWhatWasGathered()
 	{
-		Play.NewGame();
-		Play.Run("tap GameScript_Main go_planet 1\nwait 8");
+		NewPlayer();
+		Play.Run(Planet + "1\nwait 8");
 		var levels = Object.FindObjectsOfType<Enemy_Ship_battle>().Select(e => e.Lv).Concat(Object.FindObjectsOfType<Enemy_stone_battle>().Select(e => e.Lv));
 		Assert.NotEmpty(levels);
 		Assert.All(levels, lv => Assert.Equal(10, lv));
@@ -116,9 +125,9 @@ public class BattleTests
 	{
 		foreach (bool turret in new[] { true, false })
 		{
-			Play.NewGame();
+			NewPlayer();
 			Play.Data.turret_onoff[1] = turret;
-			Play.Run("tap GameScript_Main go_planet 1\nwait 1");
+			Play.Run(Planet + "1\nwait 1");
 			Mission.SpawnTime = 1000f;
 			Battle.Get_Damage(3); // the start wait: no damage
 			Play.Run("wait 3");
@@ -134,9 +143,9 @@ public class BattleTests
 	[Fact]
 	public void PlanetBossDropsRedGemsAndClearsTheStage()
 	{
-		Play.NewGame();
+		NewPlayer();
 		Equip();
-		Play.Run("tap GameScript_Main go_planet 2\nwait 1");
+		Play.Run(Planet + "2\nwait 1");
 		Mission.Enemy_Numb = 2;
 		Play.Run("wait 8");
 		Assert.True(Mission.BOSS_BOOL);
@@ -158,9 +167,9 @@ public class BattleTests
 	[Fact]
 	public void RaidBossBeamsThenDropsPlanetsAndMaterials()
 	{
-		Play.NewGame();
+		NewPlayer();
 		Equip();
-		Play.Run("tap GameScript_Main go_bossraid 3\nwait 1");
+		Play.Run(Raid + "3\nwait 1");
 		Mission.Enemy_Numb = 0;
 		Mission.material_1_Persent = Mission.material_2_Persent = 10000;
 		Bullet_Enemy beam = null;
@@ -185,8 +194,8 @@ public class BattleTests
 	[Fact]
 	public void PlanetBossThatReachesThePlanetEndsTheBattle()
 	{
-		Play.NewGame();
-		Play.Run("tap GameScript_Main go_planet 1\nwait 1");
+		NewPlayer();
+		Play.Run(Planet + "1\nwait 1");
 		Mission.Enemy_Numb = 0;
 		Play.Run("wait 4");
 		var boss = Mission.OB_MON_BOSS.GetComponent<Enemy_Boss_Planet>();
@@ -204,33 +213,33 @@ public class BattleTests
 	[Fact]
 	public void SkillsWorkInBattleOnceCharged()
 	{
-		Play.NewGame();
+		NewPlayer(d => d.Skill_Bool[1] = d.Skill_Bool[2] = d.Skill_Bool[3] = true);
 		Play.Main.S3_CT_Stream = 100;
-		Play.Run("tap GameScript_Main go_planet 1\nwait 1");
+		Play.Run(Planet + "1\nwait 1");
 		Assert.Equal(100, Battle.S3_CT_Stream);
-		Play.Run("wait 3\ntap GameScript_Battle_Game skill1\ntap Player toskill_0\nwait 1");
+		Play.Run("wait 3\ntap GameScript_Battle_Game.UI_OB_SKILL[1]\ntap Player\nwait 1");
 		Assert.False(Battle.Skill_1);
 		Assert.True(Battle.S0_CT_Stream > 1f);
 
 		Battle.S1_CT_Stream = Battle.S1_CT;
 		Battle.S2_CT_Stream = Battle.S2_CT;
 		Battle.S3_CT_Stream = Battle.S3_CT;
-		Play.Run("wait 6\ntap GameScript_Battle_Game skill2\nwait 1.1");
+		Play.Run("wait 6\ntap GameScript_Battle_Game.UI_OB_SKILL[2]\nwait 1.1");
 		Assert.True(Battle.Skill_2);
 		var enemies = Object.FindObjectsOfType<Enemy_Ship_battle>().Concat<Component>(Object.FindObjectsOfType<Enemy_stone_battle>())
 			.Where(e => e.transform.position.y < 4f).ToArray();
 		float[] y = enemies.Select(e => e.transform.position.y).ToArray();
 		double[] hp = enemies.Select(Hp).ToArray();
 		Assert.NotEmpty(enemies);
-		Play.Run("tap GameScript_Battle_Game skill3\nwait 1.3");
+		Play.Run("tap GameScript_Battle_Game.UI_OB_SKILL[3]\nwait 1.3");
 		for (int i = 0; i < enemies.Length; i++)
 			Assert.True(!enemies[i] || (enemies[i].transform.position.y == y[i] && Hp(enemies[i]) <= hp[i] - Battle.S3_DAM));
 
-		Play.Run("tap GameScript_Battle_Game skill1\nwait 0.6");
+		Play.Run("tap GameScript_Battle_Game.UI_OB_SKILL[1]\nwait 0.6");
 		Assert.True(Battle.Skill_1);
 		Assert.InRange(Battle.S1_CT_Stream, 0f, 10f);
 
-		Play.Run("wait 10\ntap Player toskill_0\nwait 0.2");
+		Play.Run("wait 10\ntap Player\nwait 0.2");
 		Assert.True(Battle.S0_CT_Stream < 1f && !Battle.S0_Charged);
 		Assert.Empty(Engine.Errors);
 	}

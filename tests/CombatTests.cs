@@ -45,7 +45,7 @@ public class CombatTests
 		Assert.True(Play.Main.S1_CT_Stream >= 1 && Play.Main.S3_CT_Stream == Play.Main.S1_CT_Stream);
 
 		var shown = All<Enemy_Ship>();
-		Play.Run("tap GameScript_Main Btn_HPBAR_VIEW\nwait 3");
+		Play.Run("tap selectbot.5\ntap Btn_HPBAR_VIEW\nwait 3");
 		Assert.All(All<Enemy_Ship>().Except(shown), e => Assert.False(e.Ob_Bar.activeSelf));
 		Assert.Empty(Engine.Errors);
 	}
@@ -67,7 +67,7 @@ public class CombatTests
 		// a skill item adds 170 / 150 / 200 to the charges, a hit 1 to each
 		Until(() => Play.Main.S1_CT_Stream - Play.Main.S2_CT_Stream >= 20, 40);
 
-		Play.Run("tap GameScript_Main Btn_GT\nwait 1");
+		Play.Run("tap selectbot.5\ntap Btn_GT\nwait 1");
 		double silver = Play.Main.sliver;
 		Until(() => Play.Main.sliver > silver, 10);
 		Assert.DoesNotContain(All<Text_Data>(), t => t.name.StartsWith("Text_Silver"));
@@ -142,10 +142,10 @@ public class CombatTests
 	public void PassiveShotFiresOnceChargedAndHitsAnEnemy()
 	{
 		Game(d => { d.shiphave[2] = true; d.NowMShip = 2; d.NowSpace = 5; });
-		Play.Run("wait 3\ntap Player toskill_0\nwait 0.2");
+		Play.Run("wait 3\ntap Player\nwait 0.2");
 		Assert.Empty(All<Bullet_S>()); // not charged yet
 		Until(() => Play.Main.S0_Charged, 20);
-		Play.Run("tap Player toskill_0\nwait 0.2");
+		Play.Run("tap Player\nwait 0.2");
 		Assert.Single(All<Bullet_Home>()); // main ship 2 shoots the homing shot
 		Assert.False(Play.Main.S0_Charged);
 		Until(() => All<Bullet_Home>().Length == 0, 3);
@@ -159,15 +159,15 @@ public class CombatTests
 	[Fact]
 	public void SkillsOneToThreeRunWhenChargedAndChargesSurviveARestart()
 	{
-		Game(d => d.NowSpace = 10);
+		Game(d => { d.NowSpace = 10; d.playerLevel = 6; d.Skill_Bool[1] = d.Skill_Bool[2] = d.Skill_Bool[3] = true; });
 		GameScript_Main main = Play.Main;
-		Play.Run("tap GameScript_Main skill1\nwait 1");
+		Play.Run("tap GameScript_Main.UI_OB_SKILL[1]\nwait 1");
 		Assert.False(main.Skill_1); // not charged
 
 		main.S1_CT_Stream = main.S1_CT;
 		main.S2_CT_Stream = main.S2_CT;
 		main.S3_CT_Stream = main.S3_CT;
-		Play.Run("wait 5\ntap GameScript_Main skill1\nwait 0.6");
+		Play.Run("wait 5\ntap GameScript_Main.UI_OB_SKILL[1]\nwait 0.6");
 		Assert.True(main.Skill_1);
 		Assert.Equal(4f, Spwan_Manager.instance.MapSpeed);
 		Assert.Equal(1.5f, main.SFX_BGM.pitch);
@@ -179,7 +179,7 @@ public class CombatTests
 		Assert.Equal(1f, Spwan_Manager.instance.MapSpeed);
 		Assert.Equal(1f, main.SFX_BGM.pitch);
 
-		Play.Run("tap GameScript_Main skill2\nwait 1.1");
+		Play.Run("tap GameScript_Main.UI_OB_SKILL[2]\nwait 1.1");
 		Assert.True(main.Skill_2);
 		var before = All<Enemy_Ship>().Where(e => e.transform.position.y <= 2.6f).ToDictionary(e => e, e => e.transform.position);
 		Assert.NotEmpty(before);
@@ -189,14 +189,14 @@ public class CombatTests
 		Assert.False(main.Skill_2);
 
 		double hp = DataBaseScript.instance.Get_Enemy_Hp_by_Lv(50, 10);
-		Play.Run("tap GameScript_Main skill3\nwait 0.5");
+		Play.Run("tap GameScript_Main.UI_OB_SKILL[3]\nwait 0.5");
 		var field = All<Enemy_Ship>().Where(e => e.transform.position.y < 4f).ToArray();
 		Assert.NotEmpty(field);
 		Play.Run("wait 1");
 		Assert.All(field.Where(e => e), e => Assert.True(e.Hp <= hp - main.S3_DAM));
 
 		main.S1_CT_Stream = 321;
-		Play.Run("tap GameScript_Main gospace 10");
+		Play.Run("tap selectbot.3\ntap gospace 10");
 		Play.Restart();
 		Assert.Equal(321, Play.Main.S1_CT_Stream);
 		Assert.Empty(Engine.Errors);
@@ -224,8 +224,10 @@ public class CombatTests
 	[Fact]
 	public void GospaceReloadsTheLobbyAtThatStage()
 	{
-		Play.NewGame();
-		Play.Run("tap GameScript_Main gospace 7");
+		Play.SavedGame(d => d.playerLevel = 6);
+		Assert.Equal("gospace needs the stage: tap gospace N\n", Play.Run("tap selectbot.3\ntap gospace"));
+		// Shown right after the tap, the reloaded lobby has started on the saved game.
+		Assert.Contains("LV 6  EXP 0  tickets 1 / 1  stage 7", Play.Run("tap gospace 7\nshow"));
 		Until(() => All<Enemy_Ship>().Length > 0, 3);
 		Assert.Equal(7, Spwan_Manager.instance.Nowspace);
 		Assert.Equal(7, Play.Data.NowSpace);

@@ -10,14 +10,14 @@ public class LobbyTests
 	{
 		Play.NewGame();
 		Play.Main.sliver = 1000;
-		Play.Run("tap GameScript_Main selectbot 0\ntap Btn_Turret1.BTN_UPGRADE");
+		Play.Run("key back\ntap selectbot.0\ntap Btn_Turret1.BTN_UPGRADE");
 		Assert.Equal(1, Play.Data.turretlv[1]);
 		Assert.Equal(950, Play.Main.sliver);
 
 		Play.Restart();
 		Assert.Equal(1, Play.Data.turretlv[1]);
 		Assert.Equal(950, Play.Main.sliver);
-		Assert.Contains("Btn_Turret1.Label_Lv: LV.1", Play.Run("tap GameScript_Main selectbot 0\nshow"));
+		Assert.Contains("Btn_Turret1.Label_Lv: LV.1", Play.Run("tap selectbot.0\nshow"));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -36,14 +36,15 @@ public class LobbyTests
 		var tutorial = Lobby_Tutorial.instance;
 		Assert.Equal(9, M.State_OC);
 		Assert.True(M.UI_TUTORIAL.activeSelf);
-		Assert.False(tutorial.BTN_LEFT.activeSelf);
-		Assert.Contains("Label_Number: ( 3 / 5 )", Play.Run("tap Lobby_Tutorial toright\ntap Lobby_Tutorial toright\nshow"));
-		Assert.Contains("Label_Number: ( 2 / 5 )", Play.Run("tap Lobby_Tutorial toleft\nshow"));
-		Play.Run("tap Lobby_Tutorial toright\ntap Lobby_Tutorial toright\ntap Lobby_Tutorial toright");
+		// The arrows and the end button are shown only where they lead somewhere, and only those can be tapped.
+		Assert.Equal("no object named Lobby_Tutorial.BTN_LEFT on screen\nno object named Lobby_Tutorial.BTN_END on screen\n",
+			Play.Run("tap Lobby_Tutorial.BTN_LEFT\ntap Lobby_Tutorial.BTN_END"));
+		Assert.Contains("Label_Number: ( 3 / 5 )", Play.Run("tap Lobby_Tutorial.BTN_RIGHT\ntap Lobby_Tutorial.BTN_RIGHT\nshow"));
+		Assert.Contains("Label_Number: ( 2 / 5 )", Play.Run("tap Lobby_Tutorial.BTN_LEFT\nshow"));
+		Play.Run("tap Lobby_Tutorial.BTN_RIGHT\ntap Lobby_Tutorial.BTN_RIGHT\ntap Lobby_Tutorial.BTN_RIGHT");
 		Assert.True(tutorial.UI_INVEN_TUTORIAL[4].activeSelf);
-		Assert.False(tutorial.BTN_RIGHT.activeSelf);
-		Assert.True(tutorial.BTN_END.activeSelf);
-		Assert.DoesNotContain("Label_Number", Play.Run("tap Lobby_Tutorial toend\nshow"));
+		Assert.Equal("no object named Lobby_Tutorial.BTN_RIGHT on screen\n", Play.Run("tap Lobby_Tutorial.BTN_RIGHT"));
+		Assert.DoesNotContain("Label_Number", Play.Run("tap Lobby_Tutorial.BTN_END\nshow"));
 		Assert.Equal(1, M.State_OC);
 		Assert.False(M.InTutorialing);
 
@@ -51,7 +52,7 @@ public class LobbyTests
 		M.redgem = 100;
 		M.LV = 3;
 		Spwan_Manager.instance.DeathBoss();
-		Play.Run("tap GameScript_Main BTR 2");
+		Play.Run("tap selectbot.0\ntap Btn_Turret2.BTN_BUY");
 
 		Play.Restart();
 		Assert.Equal(1, M.State_OC);
@@ -94,15 +95,15 @@ public class LobbyTests
 		{
 			("tap selectbot.0\ntap SelectTurretInven.2", () => M.UI_T_Inven_Turret[2]),
 			("tap selectbot.1\ntap SelectReserchInven.3", () => M.UI_T_Inven_Reserch[3]),
-			("tap selectbot.2\ntap SelectMShipInven.0\ntap GameScript_Main select_middle_3_1 1", () => M.Ob_UI_Middle_3_1[1]),
+			("tap selectbot.2\ntap SelectMShipInven.0\ntap select_middle_3_1.1", () => M.Ob_UI_Middle_3_1[1]),
 			("tap SelectMShipInven.1\ntap select_middle_3_2.2", () => M.Ob_UI_Middle_3_2[2]),
-			("tap selectbot.3\ntap GameScript_Main SelectPlanetInven 0\ntap GameScript_Main select_middle_8_1 1", () => M.Ob_UI_Middle_8_1[1]),
+			("tap selectbot.3\ntap SelectPlanetInven.0\ntap select_middle_8_1.1", () => M.Ob_UI_Middle_8_1[1]),
 			("tap SelectPlanetInven.2", () => M.UI_T_Inven_Planet[2]),
-			("tap selectbot.4\ntap GameScript_Main SelectShopInven 0\ntap GameScript_Main select_middle_5_1 1", () => M.Ob_UI_Middle_5_1[1]),
-			("tap SelectShopInven.1\ntap GameScript_Main select_middle_5_2 2", () => M.Ob_UI_Middle_5_2[2]),
-			("tap GameScript_Main selectbot 5\ntap GameScript_Main SelectOptionInven 1", () => M.UI_T_Inven_Option[1]),
-			("tap selectbot.6\ntap GameScript_Main SelectIShipInven 1", () => M.UI_T_Inven_Iship[1]),
-			("tap GameScript_Main selectbot 7\ntap GameScript_Main SelectBookInven 1", () => M.UI_T_Inven_Book[1]),
+			("tap selectbot.4\ntap SelectShopInven.0\ntap select_middle_5_1.1", () => M.Ob_UI_Middle_5_1[1]),
+			("tap SelectShopInven.1\ntap select_middle_5_2.2", () => M.Ob_UI_Middle_5_2[2]),
+			("tap selectbot.5\ntap SelectOptionInven.1", () => M.UI_T_Inven_Option[1]),
+			("tap selectbot.6\ntap SelectIShipInven.1", () => M.UI_T_Inven_Iship[1]),
+			("tap selectbot.7\ntap SelectBookInven.1", () => M.UI_T_Inven_Book[1]),
 		};
 		foreach (var step in steps)
 		{
@@ -117,6 +118,13 @@ public class LobbyTests
 		Assert.DoesNotContain("Btn_Planet80.", shown);
 		Assert.Contains("Btn_Planet80.", Play.Run("tap selectbot.1\nshow"));
 
+		// The panel's close button, then the pause screen's.
+		Play.Run("tap CloseUI");
+		Assert.Equal(1, M.State_OC);
+		Play.Run("key back\ntap tox");
+		Assert.Equal(1, M.State_OC);
+		Play.Run("tap selectbot.1");
+
 		// The open tab tapped again does nothing; closed, the same tab opens the panel.
 		int clicks = EffectManager.instance.SFX_Normal[0].playCount;
 		Play.Run("tap selectbot.1");
@@ -130,9 +138,7 @@ public class LobbyTests
 		Assert.True(M.UI_PAUSE.activeSelf);
 		Play.Run("key back");
 		Assert.Equal(1, M.State_OC);
-		Play.Run("tap selectbot.1");
-		Assert.Equal(0, M.State_OC);
-		Play.Run("tap Shop_Script tovideo_20gem_popup");
+		Play.Run("tap selectbot.4\ntap SelectShopInven.2\ntap Shop_Script.BTN_BUY_FREEGEM20_ADS");
 		Assert.Equal(13, M.State_OC);
 		Play.Run("key back");
 		Assert.Equal(1, M.State_OC);
@@ -160,19 +166,18 @@ public class LobbyTests
 	{
 		Play.NewGame();
 		AssertOptions("Btn_On", 0);
-		const string all = "tap GameScript_Main Btn_DT\ntap GameScript_Main Btn_GT\ntap GameScript_Main Btn_BGM\ntap GameScript_Main Btn_EFFECTSOUND\n" +
-			"tap GameScript_Main Btn_EFFECT2D\ntap GameScript_Main Btn_HPBAR_VIEW\ntap GameScript_Main Btn_Fps";
-		Play.Run("key back\ntap GameScript_Main selectbot 5\n" + all + " 1");
+		const string all = "tap Btn_DT\ntap Btn_GT\ntap Btn_BGM\ntap Btn_EFFECTSOUND\ntap Btn_EFFECT2D\ntap Btn_HPBAR_VIEW\ntap Btn_Fps.";
+		Play.Run("key back\ntap selectbot.5\n" + all + "1");
 		AssertOptions("Btn_Off", 1);
 
 		// Effect sounds are silent now, and no damage numbers show.
 		int clicks = EffectManager.instance.SFX_Normal[0].playCount;
-		Assert.DoesNotContain("Text_Damage", Play.Run("tap GameScript_Main SelectOptionInven 1\nkey back\nwait 8\nshow"));
+		Assert.DoesNotContain("Text_Damage", Play.Run("tap SelectOptionInven.1\nkey back\nwait 8\nshow"));
 		Assert.Equal(clicks, EffectManager.instance.SFX_Normal[0].playCount);
 
 		Play.Restart();
 		AssertOptions("Btn_Off", 1);
-		Play.Run("tap GameScript_Main selectbot 5\n" + all + " 0");
+		Play.Run("tap selectbot.5\n" + all + "0");
 		AssertOptions("Btn_On", 0);
 		Assert.Empty(Engine.Errors);
 	}
@@ -192,10 +197,12 @@ public class LobbyTests
 		Assert.DoesNotContain(Enumerable.Range(0, 11), i => Open(u.BTN_TAP_COLLIDER, u.BTN_TAP_LOCKIMG, i));
 		Assert.DoesNotContain(Enumerable.Range(0, 4), i => Open(u.BTN_INTAP_COLLIDER, u.BTN_INTAP_LOCKIMG, i));
 		Assert.Equal("selectbot.1 is locked\n", Play.Run("key back\ntap selectbot.1"));
+		Assert.Equal("selectbot.3 is locked\n", Play.Run("tap selectbot.3"));
 		Assert.Equal(1, M.State_OC);
 
-		// A level-up opens the side turret tab and shows it.
-		Play.Run("tap GameScript_Main totestlvup");
+		// A level-up (the next kill) opens the side turret tab and shows it.
+		M.EXP = 99;
+		for (int t = 0; t < 100 && M.LV == 1; t++) Play.Run("wait 0.1");
 		Assert.Equal(2, M.LV);
 		Assert.True(Open(u.BTN_TAP_COLLIDER, u.BTN_TAP_LOCKIMG, 0));
 		Assert.False(Open(u.BTN_TAP_COLLIDER, u.BTN_TAP_LOCKIMG, 1));
@@ -216,7 +223,7 @@ public class LobbyTests
 	[Fact]
 	public void LobbyFiguresComeFromTheSavedGame()
 	{
-		SavedGame(1, d =>
+		SavedGame(3, d =>
 		{
 			d.turretlv[1] = 5;
 			d.turrethave[2] = d.turret_onoff[2] = true;
@@ -227,7 +234,7 @@ public class LobbyTests
 			d.Infor_KillMonster = 123;
 		});
 		// Turrets 20/0.4 + 14/0.35 = 90, fleet ship 30/1 = 30, main ship 1 adds 5%; ship 2 gives TP 10, LP 11.
-		string shown = Play.Run("tap GameScript_Main selectbot 2\nshow");
+		string shown = Play.Run("tap selectbot.2\nshow");
 		foreach (var line in new[] { "Label_Dps: 90 (+5%)", "Label_Dps_fship: 30", "Label_Tp: 4 / 10", "Label_Lp: 3 / 11", "Label_Dps_TOTAL: 126",
 			"Label_Space: STAGE 4", "Label_max_Space: MAX STAGE : 4", "Label_KillMonster: (0/10)", "Lobby_Infor_UI.Label_KillMonster: 123" })
 			Assert.Contains(line, shown);

@@ -1,11 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// A card button: its card tells it the card's number, a tap sends MethodName with it to GameScript_Main.
+/// A button: a tap sends MethodName with its number to Target, or to GameScript_Main when no Target
+/// is set. A card tells its buttons the card's number.
 /// </summary>
 public class Btn_SendNum : MonoBehaviour
 {
 	public string MethodName;
+	
+	public GameObject Target;
 	
 	private int NumThis;
 	
@@ -16,6 +19,6 @@ public class Btn_SendNum : MonoBehaviour
 	
 	void OnClick()
 	{
-		GameScript_Main.instance.gameObject.SendMessage(MethodName, NumThis);
+		(Target ? Target : GameScript_Main.instance.gameObject).SendMessage(MethodName, NumThis);
 	}
 }

@@ -216,6 +216,7 @@ public class Shop_Script : MonoBehaviour {
         if(Singleton<DataManager>.Instance.gameData.INAPP[4] > 0)
         {
             FullAD_Ingame.instance.HideBanner();
+            PlayerPrefs.SetInt("ad", 1);
             GameScript_UI_Lobby.instance.SetUI_BANNER_TOP();
         }
 

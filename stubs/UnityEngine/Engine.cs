@@ -31,6 +31,8 @@ namespace UnityEngine.Headless
 		public static readonly List<string> Errors = new List<string>();
 		public static bool QuitRequested;
 		public static string LoadedLevel { get; private set; }
+		/// <summary>How many scenes have been loaded so far, so a host can tell that a new one came.</summary>
+		public static int LevelsLoaded { get; private set; }
 
 		/// <summary>Forgets every object and all engine state, as if the player were started anew.</summary>
 		public static void Reset()
@@ -53,6 +55,7 @@ namespace UnityEngine.Headless
 				if (!go.keepOnLoad && go.transform.parent == null) DestroyNow(go);
 			contacts.Clear();
 			LoadedLevel = name;
+			LevelsLoaded++;
 			loading = true;
 			try { if (SceneBuilder != null) SceneBuilder(name); }
 			finally { loading = false; }
