@@ -8,14 +8,8 @@ public class BattleTests
 	static GameScript_Battle_Game Battle { get { return GameScript_Battle_Game.instance; } }
 	static Mission_Manager Mission { get { return Mission_Manager.instance; } }
 
-	// The planet tab's battles: the planet battle opens at level 6, the boss raid at 12.
+	// The planet tab's battles: the planet battle opens at level 6, the boss raid at 12 (the level the tests start at).
 	const string Planet = "tap selectbot.3\ntap SelectPlanetInven.1\ntap go_planet ", Raid = "tap selectbot.3\ntap SelectPlanetInven.2\ntap go_bossraid ";
-
-	/// <summary>A saved game at level 12 (both battles open), started again.</summary>
-	static void NewPlayer(System.Action<GameData> more = null)
-	{
-		Play.SavedGame(d => { d.playerLevel = 12; if (more != null) more(d); });
-	}
 
 	/// <summary>Turrets 1-6 and fleet ships 1-4 at level 20, equipped, saved and started again.</summary>
 	static void Equip()
@@ -45,7 +39,7 @@ public class BattleTests
 	[Fact]
 	public void TicketsStartBattlesAndNoTicketStaysInLobby()
 	{
-		NewPlayer();
+		Play.SavedGame(12);
 		Play.Run(Raid + "2\nwait 1");
 		Assert.Equal(Scenes.Battle, Application.loadedLevelName);
 		Assert.Equal(1, Mission.MODE);
@@ -68,7 +62,7 @@ public class BattleTests
 	[Fact]
 	public void SpentTicketsComeBackAfterTheirTimeOnThePlanetTab()
 	{
-		NewPlayer();
+		Play.SavedGame(12);
 		Play.Main.Ticket_1 = 0;
 		Play.Main.Ticket_2 = 0;
 		DataStreamManager.instance.Time_occupation_T = 2.5f;
@@ -94,7 +88,7 @@ public class BattleTests
 	[Fact]
 	public void NewPlayerIsShotDownAndKeepsWhatWasGathered()
 	{
-		NewPlayer();
+		Play.SavedGame(12);
 		Play.Run(Planet + "1\nwait 8");
 		var levels = Object.FindObjectsOfType<Enemy_Ship_battle>().Select(e => e.Lv).Concat(Object.FindObjectsOfType<Enemy_stone_battle>().Select(e => e.Lv));
 		Assert.NotEmpty(levels);
@@ -125,7 +119,7 @@ public class BattleTests
 	{
 		foreach (bool turret in new[] { true, false })
 		{
-			NewPlayer();
+			Play.SavedGame(12);
 			Play.Data.turret_onoff[1] = turret;
 			Play.Run(Planet + "1\nwait 1");
 			Mission.SpawnTime = 1000f;
@@ -143,7 +137,7 @@ public class BattleTests
 	[Fact]
 	public void PlanetBossDropsRedGemsAndClearsTheStage()
 	{
-		NewPlayer();
+		Play.SavedGame(12);
 		Equip();
 		Play.Run(Planet + "2\nwait 1");
 		Mission.Enemy_Numb = 2;
@@ -167,7 +161,7 @@ public class BattleTests
 	[Fact]
 	public void RaidBossBeamsThenDropsPlanetsAndMaterials()
 	{
-		NewPlayer();
+		Play.SavedGame(12);
 		Equip();
 		Play.Run(Raid + "3\nwait 1");
 		Mission.Enemy_Numb = 0;
@@ -194,7 +188,7 @@ public class BattleTests
 	[Fact]
 	public void PlanetBossThatReachesThePlanetEndsTheBattle()
 	{
-		NewPlayer();
+		Play.SavedGame(12);
 		Play.Run(Planet + "1\nwait 1");
 		Mission.Enemy_Numb = 0;
 		Play.Run("wait 4");
@@ -213,7 +207,7 @@ public class BattleTests
 	[Fact]
 	public void SkillsWorkInBattleOnceCharged()
 	{
-		NewPlayer(d => d.Skill_Bool[1] = d.Skill_Bool[2] = d.Skill_Bool[3] = true);
+		Play.SavedGame(12, d => d.Skill_Bool[1] = d.Skill_Bool[2] = d.Skill_Bool[3] = true);
 		Play.Main.S3_CT_Stream = 100;
 		Play.Run(Planet + "1\nwait 1");
 		Assert.Equal(100, Battle.S3_CT_Stream);

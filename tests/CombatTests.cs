@@ -224,7 +224,7 @@ public class CombatTests
 	[Fact]
 	public void GospaceReloadsTheLobbyAtThatStage()
 	{
-		Play.SavedGame(d => d.playerLevel = 6);
+		Play.SavedGame(6);
 		Assert.Equal("gospace needs the stage: tap gospace N\n", Play.Run("tap selectbot.3\ntap gospace"));
 		// Shown right after the tap, the reloaded lobby has started on the saved game.
 		Assert.Contains("LV 6  EXP 0  tickets 1 / 1  stage 7", Play.Run("tap gospace 7\nshow"));

@@ -23,12 +23,6 @@ public class LobbyTests
 
 	static GameScript_Main M { get { return Play.Main; } }
 
-	/// <summary>A saved game at the given level (and optional other data), started again.</summary>
-	static void SavedGame(int level, System.Action<GameData> more = null)
-	{
-		Play.SavedGame(d => { d.playerLevel = level; if (more != null) more(d); });
-	}
-
 	[Fact]
 	public void FirstStartShowsTheTutorialPagedAndASecondStartLoadsTheSaveWithoutIt()
 	{
@@ -90,7 +84,7 @@ public class LobbyTests
 	[Fact]
 	public void TabsAndSubTabsSwitchTheirContentAndBackClosesPausesAndLeaves()
 	{
-		SavedGame(20);
+		Play.SavedGame(20);
 		var steps = new (string taps, System.Func<GameObject> panel)[]
 		{
 			("tap selectbot.0\ntap SelectTurretInven.2", () => M.UI_T_Inven_Turret[2]),
@@ -209,7 +203,7 @@ public class LobbyTests
 		Assert.True(M.UI_T_Inven_Turret[1].activeInHierarchy);
 
 		// A saved game at level 9: open up to 9 (second research tab, TP/LP buttons), locked from 10.
-		SavedGame(9);
+		Play.SavedGame(9);
 		u = Lobby_Btn_UnlockManager.instance;
 		Assert.All(Enumerable.Range(0, 6), i => Assert.True(Open(u.BTN_BOT_COLLIDER, u.BTN_BOT_LOCKIMG, i)));
 		Assert.Equal(new[] { true, true, false, true, false, false, true, true, true, false, false }, Enumerable.Range(0, 11).Select(i => Open(u.BTN_TAP_COLLIDER, u.BTN_TAP_LOCKIMG, i)));
@@ -223,7 +217,7 @@ public class LobbyTests
 	[Fact]
 	public void LobbyFiguresComeFromTheSavedGame()
 	{
-		SavedGame(3, d =>
+		Play.SavedGame(3, d =>
 		{
 			d.turretlv[1] = 5;
 			d.turrethave[2] = d.turret_onoff[2] = true;

@@ -27,6 +27,12 @@ public static class Play
 		Restart();
 	}
 
+	/// <summary>A saved game at the given player level (and what more sets), loaded by a fresh start.</summary>
+	public static void SavedGame(int level, Action<GameData> more = null)
+	{
+		SavedGame(d => { d.playerLevel = level; if (more != null) more(d); });
+	}
+
 	/// <summary>Starts the player again on the same save folder.</summary>
 	public static void Restart() { Program.Start(); }
 

@@ -9,12 +9,6 @@ using Xunit;
 /// by tapping the lobby cards' buttons.</summary>
 public class PurchaseTests
 {
-	/// <summary>A saved game at this level with what set gives it, loaded by a fresh start.</summary>
-	static void Begin(int level, Action<GameData> set)
-	{
-		Play.SavedGame(d => { d.playerLevel = level; set(d); });
-	}
-
 	static bool Shown(string name) { return GameObject.Find(name) != null; }
 	static int Clones(string prefab) { return Engine.SceneObjects().Count(g => g.name == prefab + "(Clone)"); }
 	static int SuccessSounds { get { return EffectManager.instance.SFX_Success[0].playCount; } }
@@ -22,7 +16,7 @@ public class PurchaseTests
 	[Fact]
 	public void TurretIsBoughtWithRedGemsUpgradedWithSilverAndSaved()
 	{
-		Begin(5, d => { d.gem_red = 10; d.sliver = 1000; });
+		Play.SavedGame(5, d => { d.gem_red = 10; d.sliver = 1000; });
 		string shown = Play.Run("tap selectbot.0\ntap Btn_Turret2.BTN_BUY\ntap Btn_Turret2.BTN_UPGRADE\nshow");
 		Assert.Equal(7, Play.Main.redgem);
 		Assert.Equal(950, Play.Main.sliver);
@@ -50,7 +44,7 @@ public class PurchaseTests
 	[Fact]
 	public void ItemIsBoughtWithPlanetsAndUpgradedWithSilver()
 	{
-		Begin(12, d => { d.planet = 100; d.sliver = 100; });
+		Play.SavedGame(12, d => { d.planet = 100; d.sliver = 100; });
 		string shown = Play.Run("tap selectbot.0\ntap SelectTurretInven.3\ntap Btn_Item1.BTN_BUY\n" +
 			"tap Btn_Item1.BTN_UPGRADE\ntap Btn_Item2.BTN_BUY\ntap Btn_Item3.BTN_BUY\nshow");
 		Assert.Equal(40, Play.Main.planet);
@@ -67,7 +61,7 @@ public class PurchaseTests
 	[Fact]
 	public void FleetShipIsBoughtWithRedGemsAndUpgradedWithSilver()
 	{
-		Begin(10, d => { d.gem_red = 30; d.sliver = 60; });
+		Play.SavedGame(10, d => { d.gem_red = 30; d.sliver = 60; });
 		string shown = Play.Run("tap selectbot.6\ntap Btn_Fship1.BTN_BUY\ntap Btn_Fship1.BTN_UPGRADE\n" +
 			"tap Btn_Fship2.BTN_BUY\ntap Btn_Fship3.BTN_BUY\nshow");
 		Assert.Equal(5, Play.Main.redgem);
@@ -84,7 +78,7 @@ public class PurchaseTests
 	[Fact]
 	public void EquippingStaysWithinTpAndLpAndUnequippingAlwaysWorks()
 	{
-		Begin(25, d => { d.gem_red = 120; });
+		Play.SavedGame(25, d => { d.gem_red = 120; });
 		Play.Run("tap selectbot.0\ntap Btn_Turret3.BTN_BUY\ntap Btn_Turret4.BTN_BUY\ntap SelectTurretInven.1\ntap Btn_Turret5.BTN_BUY");
 		Assert.True(Play.Data.turrethave[5]);
 		Assert.False(Play.Data.turret_onoff[5] || Play.Main.TurretOb[5].activeSelf);
@@ -115,7 +109,7 @@ public class PurchaseTests
 	[Fact]
 	public void MainShipsAreCraftedFromTheirMaterialSelectedUpgradedAndShownInTheBook()
 	{
-		Begin(25, d => { d.material_etc[1] = 4; d.material_etc[2] = 15; d.material_etc[3] = 5; });
+		Play.SavedGame(25, d => { d.material_etc[1] = 4; d.material_etc[2] = 15; d.material_etc[3] = 5; });
 		Play.Run("tap selectbot.2\ntap SelectMShipInven.0");
 		Assert.True(Shown("Btn_Mship16.BTN_LOCK"));
 		string shown = Play.Run("tap Btn_Mship2.BTN_BUY\nshow");
@@ -153,7 +147,7 @@ public class PurchaseTests
 	[Fact]
 	public void SkillsAreLearnedAndUpgradedWithGold()
 	{
-		Begin(25, d => { d.gold = 100; });
+		Play.SavedGame(25, d => { d.gold = 100; });
 		Assert.Contains("no object named Btn_Skill1.BTN_UPGRADE", Play.Run("tap selectbot.2\ntap SelectMShipInven.1\n" +
 			"tap select_middle_3_2.0\ntap Btn_Skill1.BTN_UPGRADE"));
 		string shown = Play.Run("tap Btn_Skill_Buy1.BTN_BUY\nshow");
@@ -173,7 +167,7 @@ public class PurchaseTests
 	[Fact]
 	public void ResearchIsPaidInItsCurrencyAndChangesWhatItNames()
 	{
-		Begin(25, d =>
+		Play.SavedGame(25, d =>
 		{
 			d.planet = 4000; d.gem_blue = 500; d.gold = 50; d.sliver = 50; d.gem_red = 50;
 			d.UpgradeLv[1] = 19; d.UpgradeLv[2] = 19; d.turretlv[1] = 10; d.fshiphave[1] = true;
@@ -208,7 +202,7 @@ public class PurchaseTests
 	[Fact]
 	public void MagnetCostsFiveHundredBlueGemsAndTogglesItsEffect()
 	{
-		Begin(1, d => { d.gem_blue = 499; });
+		Play.SavedGame(1, d => { d.gem_blue = 499; });
 		Play.Run("tap selectbot.4\ntap select_middle_5_1.1\ntap GameScript_Main.BTN_MAG_BUY");
 		Assert.Equal(499, Play.Main.bluegem);
 		Assert.False(Play.Data.Item_Have[0] || Play.Main.EF_MAG.activeSelf);

@@ -104,7 +104,7 @@ public class SaveTests
 	[Fact]
 	public void SavesUnlockStageAchievementsAndBattleSubmitsDps()
 	{
-		Play.SavedGame(d => d.playerLevel = 6);
+		Play.SavedGame(6);
 		Play.Run(Account + "tap to_s_save\ntap tosave\ntap tox");
 		// Thresholds are strict: stage 10 unlocks nothing.
 		Play.Run("tap selectbot.3\ntap gospace 10\nwait 1");
@@ -122,7 +122,7 @@ public class SaveTests
 	[Fact]
 	public void PrestigePaysPlanetsResetsProgressAndKeepsGemsItemsTickets()
 	{
-		Play.SavedGame(d => d.playerLevel = 6);
+		Play.SavedGame(6);
 		var m = Play.Main;
 		m.sliver = 5000; m.gold = 600; m.redgem = 70; m.bluegem = 80; m.planet = 10; m.Ticket_1 = 3;
 		Spwan_Manager.instance.Nowspace = 20;

@@ -25,7 +25,7 @@ public class ShopTests
 	[Fact]
 	public void TicketsCostFiftyBlueGemsAndNothingChangesWhenShort()
 	{
-		Play.SavedGame(d => { d.playerLevel = 14; d.gem_blue = 120; });
+		Play.SavedGame(14, d => { d.gem_blue = 120; });
 		Play.Run(Tickets + "tap BUY_Ticket_planetbattle\ntap BUY_Ticket_bossraid");
 		Assert.Equal(20, M.bluegem);
 		Assert.Equal(2, M.Ticket_1);
@@ -43,7 +43,7 @@ public class ShopTests
 	[Fact]
 	public void MaterialDrawsTakeTenSoulsOrTheGemPriceAndShowTheShipOfTheStar()
 	{
-		Play.SavedGame(d => { d.playerLevel = 14; d.material_etc[0] = 15; d.gem_blue = 10049; });
+		Play.SavedGame(14, d => { d.material_etc[0] = 15; d.gem_blue = 10049; });
 		int[] before = (int[])Play.Data.material_etc.Clone();
 		string shown = Play.Run(Material + "tap BUY_ship_material\nshow");
 		Assert.Equal(5, Play.Data.material_etc[0]);
@@ -73,7 +73,7 @@ public class ShopTests
 	[Fact]
 	public void InAppPacksAreGrantedOnlyWhenBillingAnswersPaid()
 	{
-		Play.SavedGame(d => d.playerLevel = 14);
+		Play.SavedGame(14);
 		// No tap reaches the grant itself, only the pack's button and billing.
 		Assert.Equal("no object named Shop_Script on screen\nno object named BuySuccess on screen\n", Play.Run("tap Shop_Script BuySuccess 9\ntap BuySuccess 9"));
 		Assert.Contains("ERROR : Purchase not paid: gem_110", Play.Run(Packs + "tap Shop_Script.BTN_BUY_INAPP[0]\nshow"));
@@ -161,7 +161,7 @@ public class ShopTests
 	[Fact]
 	public void VideoRewardsAreGivenAfterTheAdAndTheirButtonsWaitAndComeBack()
 	{
-		Play.SavedGame(d => { d.playerLevel = 14; d.NormalTicket = d.RaidTicket = 0; });
+		Play.SavedGame(14, d => { d.NormalTicket = d.RaidTicket = 0; });
 		int[] before = (int[])Play.Data.material_etc.Clone();
 		int ads = Advertisement.shown;
 		Play.Run(Tickets + "tap Shop_Script.BTN_BUY_Ticket_ADS\n" + Tickets + "tap Shop_Script.BTN_BUY_Ticket_ADS2\n" +
