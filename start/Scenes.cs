@@ -202,6 +202,7 @@ public static class Scenes
 		for (int i = 0; i < 4; i++) Sends(main.UI_OB_SKILL[i], "skill" + i);
 		Under(main.UI_ALL, main.UI_OB_SKILL);
 		Button(main.UI_OPEN, "CloseUI", "CloseUI");
+		Button(main.UI_REVIEW, "CloseUI", "CloseUI");
 		Button(main.UI_PAUSE, "tox", "tox");
 		Button(main.UI_PAUSE, "toexit", "toexit");
 		Button(main.UI_SAVE, "tosave", "tosave");

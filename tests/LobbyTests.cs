@@ -62,20 +62,25 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void BackKeyLeavesTheTutorialForGoodAndIgnoresTheReviewScreen()
+	public void BackKeyLeavesTheTutorialForGoodAndIgnoresTheReviewScreenWhichCloseUICloses()
 	{
 		Play.NewGame();
 		Play.Run("key back");
 		Assert.Equal(1, M.State_OC);
 		Assert.False(M.InTutorialing);
 
-		// Hard stage 2 cleared: the next start shows the review screen once; Back does not leave it.
+		// Hard stage 2 cleared: the next start shows the review screen once; Back does not leave it, CloseUI does.
 		Play.Data.Maxstageclear_hard = 2;
 		DataManager.Instance.SaveData();
 		Play.Restart();
 		Assert.Equal(12, M.State_OC);
 		Play.Run("key back");
 		Assert.Equal(12, M.State_OC);
+		Assert.Contains("no object named selectbot.0 on screen", Play.Run("tap selectbot.0"));
+		Play.Run("tap CloseUI");
+		Assert.Equal(1, M.State_OC);
+		Assert.Equal("", Play.Run("tap selectbot.0"));
+		Assert.True(M.UI_T_Inven_Turret[0].activeInHierarchy);
 		Play.Restart();
 		Assert.Equal(1, M.State_OC);
 		Assert.Empty(Engine.Errors);
