@@ -298,13 +298,11 @@ public static class Scenes
 		for (int i = 0; i + 1 < buttons.Length; i += 2)
 			SetField(card, buttons[i], Button(card.gameObject, card.name + "." + buttons[i], buttons[i + 1]).gameObject);
 		Fill(card, "Sprite_Flame", 2);
-		// Price and lock labels sit on their button (named BUTTON.Label), seen only while it is. Turret, item
-		// and fleet cards write the upgrade price into Label_BuyPrice and the buy price into Label_UpgradePrice.
-		string[] onButton = typeof(T) == typeof(Btn_Mship) ? new[] { "Label_BuyPrice", "BTN_BUY", "Label_UpgradePrice", "BTN_UPGRADE", "Label_LockText", "BTN_LOCK" }
-			: typeof(T) == typeof(Btn_Planet) || typeof(T) == typeof(Btn_Skill) ? new[] { "Label_UpgradePrice", "BTN_UPGRADE" }
+		// Price and lock labels sit on their button (named BUTTON.Label), seen only while it is.
+		string[] onButton = typeof(T) == typeof(Btn_Planet) || typeof(T) == typeof(Btn_Skill) ? new[] { "Label_UpgradePrice", "BTN_UPGRADE" }
 			: typeof(T) == typeof(Btn_Skill_Buy) ? new[] { "Label_Price", "BTN_BUY" }
 			: typeof(T) == typeof(Lobby_Book_Mship) ? new string[0]
-			: new[] { "Label_BuyPrice", "BTN_UPGRADE", "Label_UpgradePrice", "BTN_BUY", "Label_LockText", "BTN_LOCK" };
+			: new[] { "Label_BuyPrice", "BTN_BUY", "Label_UpgradePrice", "BTN_UPGRADE", "Label_LockText", "BTN_LOCK" };
 		for (int i = 0; i + 1 < onButton.Length; i += 2)
 		{
 			var label = (Component)typeof(T).GetField(onButton[i]).GetValue(card);

@@ -21,6 +21,8 @@ public class BattleTests
 		Play.Restart();
 	}
 
+	static int RedGems() { return Object.FindObjectsOfType<Item_Drop>().Count(i => i.ItemType == 1); }
+
 	static double Hp(Component e) { return e is Enemy_Ship_battle ? ((Enemy_Ship_battle)e).Hp : ((Enemy_stone_battle)e).Hp; }
 
 	/// <summary>Waits until the battle is over and the lobby is back; returns the battle's last state.</summary>
@@ -93,6 +95,15 @@ public class BattleTests
 		var levels = Object.FindObjectsOfType<Enemy_Ship_battle>().Select(e => e.Lv).Concat(Object.FindObjectsOfType<Enemy_stone_battle>().Select(e => e.Lv));
 		Assert.NotEmpty(levels);
 		Assert.All(levels, lv => Assert.Equal(10, lv));
+		// Two shots in one frame, before the destroy: each enemy pays its silver and drops its red gem once.
+		for (int t = 0; t < 20 && Object.FindObjectsOfType<Enemy_stone_battle>().Length == 0; t++) Play.Run("wait 0.5");
+		var ship = Object.FindObjectsOfType<Enemy_Ship_battle>()[0];
+		var stone = Object.FindObjectsOfType<Enemy_stone_battle>()[0];
+		ship.redgem_persent = stone.redgem_persent = 100;
+		int paid = Battle.Get_Silver + ship.getsliver + stone.getsliver, gems = RedGems() + 2;
+		foreach (var e in new Component[] { ship, ship, stone, stone }) e.SendMessage("Damaged", 1e9);
+		Assert.Equal(paid, Battle.Get_Silver);
+		Assert.Equal(gems, RedGems());
 
 		bool shot = false;
 		for (int t = 0; t < 100 && Battle.Hp > 0; t++)

@@ -71,6 +71,14 @@ public class CombatTests
 		double silver = Play.Main.sliver;
 		Until(() => Play.Main.sliver > silver, 10);
 		Assert.DoesNotContain(All<Text_Data>(), t => t.name.StartsWith("Text_Silver"));
+
+		// A second shot in the same frame, before the destroy, counts no second kill.
+		Until(() => All<Enemy_Ship>().Length > 0, 10);
+		Enemy_Ship last = All<Enemy_Ship>()[0];
+		int kills = Play.Main.Infor_KillMonster;
+		last.Damaged(last.Hp);
+		last.Damaged(last.Hp);
+		Assert.Equal(kills + 1, Play.Main.Infor_KillMonster);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -87,6 +95,10 @@ public class CombatTests
 		Assert.True(boss.undead);
 		Assert.True(Play.Main.S1_CT_Stream > 0);
 		Assert.Equal(300, boss.Hp); // shielded: the hits do nothing
+		Until(() => !boss.undead, 5);
+		boss.Damaged(boss.Hp); // two shots in one frame: one kill, one stage on
+		boss.Damaged(boss.Hp);
+		Assert.Equal(2, Spwan_Manager.instance.Nowspace);
 
 		Until(() => Spwan_Manager.instance.Nowspace == 2, 10);
 		Assert.Equal(0, Spwan_Manager.instance.KillMonster);

@@ -104,10 +104,8 @@ public class Btn_Fship : MonoBehaviour
 		Label_Name.text = "" + DataBaseScript.instance.GetFshipStringData(NUMTHIS)[0];
 		Label_Dam.text = "" + DataBaseScript.instance.GetFshipData(NUMTHIS)[0];
 		Label_AtSpeed.text = "" + DataBaseScript.instance.GetFshipData(NUMTHIS)[1];
-		// Label_BuyPrice is given PriceThis_Upgrade and Label_UpgradePrice is given buyprice, so
-		// the pairing here is crossed.
-		Label_BuyPrice.text = "" + DataBaseScript.instance.Get_String_Number_Gold(PriceThis_Upgrade);
-		Label_UpgradePrice.text = "" + DataBaseScript.instance.Get_String_Number_Gold(buyprice);
+		Label_BuyPrice.text = "" + DataBaseScript.instance.Get_String_Number_Gold(buyprice);
+		Label_UpgradePrice.text = "" + DataBaseScript.instance.Get_String_Number_Gold(PriceThis_Upgrade);
 		Label_LockText.text = "" + DataBaseScript.instance.GetFshipStringData(NUMTHIS)[1];
 		
 		plus_ = Singleton<DataManager>.Instance.gameData.fship_plus[NUMTHIS];

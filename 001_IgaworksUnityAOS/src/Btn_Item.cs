@@ -128,8 +128,8 @@ public class Btn_Item : MonoBehaviour
 			BTN_ONOFF.SetActive(false);
 		}
 		
-		Label_BuyPrice.text = "" + DataBaseScript.instance.Get_String_Number_Gold(PriceThis_Upgrade);
-		Label_UpgradePrice.text = "" + DataBaseScript.instance.Get_String_Number_Gold(buyprice);
+		Label_BuyPrice.text = "" + DataBaseScript.instance.Get_String_Number_Gold(buyprice);
+		Label_UpgradePrice.text = "" + DataBaseScript.instance.Get_String_Number_Gold(PriceThis_Upgrade);
 		Label_LockText.text = "" + DataBaseScript.instance.GetItemStringData(NUMTHIS)[1];
 		
 		//INFO BUY UPGRADE

@@ -151,8 +151,8 @@ public class Btn_Turret : MonoBehaviour
 		}
 		
 		
-		Label_BuyPrice.text = string.Empty + DataBaseScript.instance.Get_String_Number_Gold(PriceThis_Upgrade);
-		Label_UpgradePrice.text =  string.Empty + DataBaseScript.instance.Get_String_Number_Gold(buyprice);
+		Label_BuyPrice.text = string.Empty + DataBaseScript.instance.Get_String_Number_Gold(buyprice);
+		Label_UpgradePrice.text =  string.Empty + DataBaseScript.instance.Get_String_Number_Gold(PriceThis_Upgrade);
 		
 		Label_LockText.text =  string.Empty + DataBaseScript.instance.GetTurretStringData(NUMTHIS)[1];
 		

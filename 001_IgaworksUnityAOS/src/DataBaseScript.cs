@@ -218,9 +218,6 @@ public class DataBaseScript : MonoBehaviour {
 		int redgem_=0;
 		int resource_int_ = 0;
 		int default_redgem_ = 1;
-		// resource_int_ is still 0 when this is computed, so the HP capping below has no effect
-		// and the result is always 1.
-		int resource_order_item_gem_ = (int)resource_int_ /100;
 
 		if (default_hp_double_ > 100000000)
 		{
@@ -230,6 +227,7 @@ public class DataBaseScript : MonoBehaviour {
 		{
 			resource_int_ = (int)default_hp_double_;
 		}
+		int resource_order_item_gem_ = (int)resource_int_ /100;
 
 		redgem_ = default_redgem_ + resource_order_item_gem_;
 

@@ -293,6 +293,7 @@ public class Enemy_Ship : MonoBehaviour
 	
 	public void Damaged(double Damage_)
 	{
+		if(Hp <=0) return;
 		Hp -= Damage_;
 		SetHpBar();
 		StartCoroutine("RGBIMG");

@@ -282,8 +282,8 @@ public class Enemy_Ship_Boss : MonoBehaviour
 	
 	public void Damaged(double Damage_)
 	{
-		// Hits count only after the shield time ends and while the bar object is inactive.
-		if(Ob_Bar.activeSelf ==false && undead ==false)
+		// Hits count only after the shield time ends, while the bar object is inactive and the boss is alive.
+		if(Ob_Bar.activeSelf ==false && undead ==false && Hp > 0)
 		{
 			if(GameScript_Main.instance.GI_ACTIVE[2] == true)
 			{

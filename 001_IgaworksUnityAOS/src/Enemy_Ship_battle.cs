@@ -233,8 +233,8 @@ public class Enemy_Ship_battle : MonoBehaviour
 
     public void Damaged(double Damage_)//피격
     {
-        // Unlike the bosses, this has no alive guard. Extra hits in the death frame could grant
-        // silver again before destruction completes.
+        // A ship already dead, whose destroy waits for the frame's end, takes no more hits.
+        if (Hp <= 0) return;
         Hp -= Damage_;
         SetHpBar();
         StartCoroutine("RGBIMG");

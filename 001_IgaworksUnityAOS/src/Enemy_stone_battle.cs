@@ -154,12 +154,12 @@ public class Enemy_stone_battle : MonoBehaviour {
 	
 	public void Damaged(double Damage_)
 	{
-		// Every hit, including an overkill hit, restarts the red flash, and the flash can still
-		// run before the object is destroyed.
+		// Each hit on a live stone, including an overkill hit, restarts the red flash, and the flash can still
+		// run before the object is destroyed. Destroy takes effect at the end of the frame, so a
+		// stone already dead takes no more hits.
+		if(Hp<=0) return;
 		Hp=Hp-Damage_;SetHpBar();StartCoroutine("RGBIMG");
 		
-		// Destroy takes effect at the end of the frame, so a second hit in the same frame can pay
-		// out the reward twice.
 		if(Hp<=0)
 		{
 			Instantiate(FX_DIE,transform.position,transform.rotation);
