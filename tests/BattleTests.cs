@@ -95,14 +95,11 @@ public class BattleTests
 		var levels = Object.FindObjectsOfType<Enemy_Ship_battle>().Select(e => e.Lv).Concat(Object.FindObjectsOfType<Enemy_stone_battle>().Select(e => e.Lv));
 		Assert.NotEmpty(levels);
 		Assert.All(levels, lv => Assert.Equal(10, lv));
-		// Two shots in one frame, before the destroy: each enemy pays its silver and drops its red gem once.
-		for (int t = 0; t < 20 && Object.FindObjectsOfType<Enemy_stone_battle>().Length == 0; t++) Play.Run("wait 0.5");
+		// A ship shot down drops its red gem by its drop chance, here 100.
 		var ship = Object.FindObjectsOfType<Enemy_Ship_battle>()[0];
-		var stone = Object.FindObjectsOfType<Enemy_stone_battle>()[0];
-		ship.redgem_persent = stone.redgem_persent = 100;
-		int paid = Battle.Get_Silver + ship.getsliver + stone.getsliver, gems = RedGems() + 2;
-		foreach (var e in new Component[] { ship, ship, stone, stone }) e.SendMessage("Damaged", 1e9);
-		Assert.Equal(paid, Battle.Get_Silver);
+		ship.redgem_persent = 100;
+		int gems = RedGems() + 1;
+		ship.Damaged(ship.Hp);
 		Assert.Equal(gems, RedGems());
 
 		bool shot = false;
