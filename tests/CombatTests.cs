@@ -99,8 +99,6 @@ public class CombatTests
 		boss.Damaged(boss.Hp); // two shots in one frame: one kill, one stage on
 		boss.Damaged(boss.Hp);
 		Assert.Equal(2, Spwan_Manager.instance.Nowspace);
-
-		Until(() => Spwan_Manager.instance.Nowspace == 2, 10);
 		Assert.Equal(0, Spwan_Manager.instance.KillMonster);
 		Assert.False(Spwan_Manager.instance.Working_);
 		Assert.Equal(2, Play.Data.NowSpace);

@@ -154,9 +154,9 @@ public class Enemy_stone_battle : MonoBehaviour {
 	
 	public void Damaged(double Damage_)
 	{
-		// Each hit on a live stone, including an overkill hit, restarts the red flash, and the flash can still
-		// run before the object is destroyed. Destroy takes effect at the end of the frame, so a
-		// stone already dead takes no more hits.
+		// Each hit on a live stone, including an overkill hit, restarts the red flash, and the flash
+		// can still run before the object is destroyed. Destroy takes effect at the end of the
+		// frame, so a stone already dead takes no more hits.
 		if(Hp<=0) return;
 		Hp=Hp-Damage_;SetHpBar();StartCoroutine("RGBIMG");
 		
