@@ -1,6 +1,4 @@
-using System;
 using System.Collections;
-using System.Collections.Generic;
 using Prime31;
 using UnityEngine;
 
@@ -382,7 +380,7 @@ public class GameScript_Main : MonoBehaviour
 		// Localized labels are read once here and then used in every frame's UI text.
 		Space_String = DataTableManager.Instance.GetLanguageData(182);
 		SpaceMax_String = DataTableManager.Instance.GetLanguageData(243);
-		UI_START_MOVETOMOVE.SetActive(value: true);
+		UI_START_MOVETOMOVE.SetActive(true);
 		// Forces the bgm preference on in every lobby load before the manager applies it.
 		PlayerPrefs.SetInt("bgm", 1);
 		BGM_MANAGER.instance.SetBgm();
@@ -423,11 +421,11 @@ public class GameScript_Main : MonoBehaviour
 		{
 			if (Singleton<DataManager>.Instance.gameData.Skill_Bool[i])
 			{
-				UI_OB_SKILL[i].SetActive(value: true);
+				UI_OB_SKILL[i].SetActive(true);
 			}
 			else
 			{
-				UI_OB_SKILL[i].SetActive(value: false);
+				UI_OB_SKILL[i].SetActive(false);
 			}
 		}
 	}
@@ -555,7 +553,7 @@ public class GameScript_Main : MonoBehaviour
 		S2_DR = (float)DataBaseScript.instance.Get_Data_Skill_Duration_Now(2);
 		S3_DAM = DataBaseScript.instance.Get_Data_Skill_Duration_Now(3);
 		// The attack-speed value is stored as a percent. For example, 150 becomes 1.5.
-		S1_FIRERATE = (float)DataBaseScript.instance.Get_Data_Skill_AttackSpeed_Now() * 0.01f;
+		S1_FIRERATE = DataBaseScript.instance.Get_Data_Skill_AttackSpeed_Now() * 0.01f;
 	}
 
 	private void DataSettingTurretShip()
@@ -568,7 +566,7 @@ public class GameScript_Main : MonoBehaviour
 			{
 				if (Singleton<DataManager>.Instance.gameData.turret_onoff[i])
 				{
-					TurretOb[i].SetActive(value: true);
+					TurretOb[i].SetActive(true);
 					// The level is divided with integer division before conversion to float, so
 					// the third value steps every 5 levels. For example, level 14 gives 2.
 					float[] data = new float[3]
@@ -581,12 +579,12 @@ public class GameScript_Main : MonoBehaviour
 				}
 				else
 				{
-					TurretOb[i].SetActive(value: false);
+					TurretOb[i].SetActive(false);
 				}
 			}
 			else
 			{
-				TurretOb[i].SetActive(value: false);
+				TurretOb[i].SetActive(false);
 			}
 		}
 		for (int j = 1; j < ShipOb.Length; j++)
@@ -595,7 +593,7 @@ public class GameScript_Main : MonoBehaviour
 			{
 				if (Singleton<DataManager>.Instance.gameData.fship_onoff[j])
 				{
-					ShipOb[j].SetActive(value: true);
+					ShipOb[j].SetActive(true);
 					float[] data2 = new float[3]
 					{
 						DataBaseScript.instance.GetFshipData(j)[0],
@@ -606,28 +604,28 @@ public class GameScript_Main : MonoBehaviour
 				}
 				else
 				{
-					ShipOb[j].SetActive(value: false);
+					ShipOb[j].SetActive(false);
 				}
 			}
 			else
 			{
-				ShipOb[j].SetActive(value: false);
+				ShipOb[j].SetActive(false);
 			}
 		}
 		// Exactly one main ship is active: hide all of them, then show the saved one. NowMShip
 		// must be a valid index into MShipOb.
 		for (int k = 0; k < MShipOb.Length; k++)
 		{
-			MShipOb[k].SetActive(value: false);
+			MShipOb[k].SetActive(false);
 		}
-		MShipOb[Singleton<DataManager>.Instance.gameData.NowMShip].SetActive(value: true);
+		MShipOb[Singleton<DataManager>.Instance.gameData.NowMShip].SetActive(true);
 		for (int l = 1; l < OB_ITEM_ETC.Length; l++)
 		{
 			if (Singleton<DataManager>.Instance.gameData.Item_Have[l])
 			{
 				if (Singleton<DataManager>.Instance.gameData.Item_onoff[l])
 				{
-					OB_ITEM_ETC[l].SetActive(value: true);
+					OB_ITEM_ETC[l].SetActive(true);
 					float[] data3 = new float[3]
 					{
 						DataBaseScript.instance.GetItemData(l)[0],
@@ -638,12 +636,12 @@ public class GameScript_Main : MonoBehaviour
 				}
 				else
 				{
-					OB_ITEM_ETC[l].SetActive(value: false);
+					OB_ITEM_ETC[l].SetActive(false);
 				}
 			}
 			else
 			{
-				OB_ITEM_ETC[l].SetActive(value: false);
+				OB_ITEM_ETC[l].SetActive(false);
 			}
 		}
 	}
@@ -658,7 +656,7 @@ public class GameScript_Main : MonoBehaviour
 			SaveAllData_InDataManager();
 			SetMagUI();
 			LobbyObManager.instance.EF_BUY();
-			UnityEngine.Object.Instantiate(InGameObManager.instance.ob_EF_2D[2], PlayerOb.transform.position, base.transform.rotation);
+			Instantiate(InGameObManager.instance.ob_EF_2D[2], PlayerOb.transform.position, transform.rotation);
 			EffectManager.instance.AudioPlay_Success(0);
 		}
 	}
@@ -667,26 +665,26 @@ public class GameScript_Main : MonoBehaviour
 	{
 		if (Singleton<DataManager>.Instance.gameData.Item_Have[0])
 		{
-			BTN_MAG_BUY.SetActive(value: false);
-			BTN_MAG_EQUIPED.SetActive(value: true);
+			BTN_MAG_BUY.SetActive(false);
+			BTN_MAG_EQUIPED.SetActive(true);
 			// The magnet on/off state lives in PlayerPrefs rather than gameData, so it is not part
 			// of cloud saves.
 			if (PlayerPrefs.GetInt("Magnet") == 0)
 			{
 				Sprite_Mag_Onoff.spriteName = "Btn_Off";
-				EF_MAG.SetActive(value: false);
+				EF_MAG.SetActive(false);
 			}
 			else
 			{
 				Sprite_Mag_Onoff.spriteName = "Btn_On";
-				EF_MAG.SetActive(value: true);
+				EF_MAG.SetActive(true);
 			}
 		}
 		else
 		{
-			BTN_MAG_BUY.SetActive(value: true);
-			BTN_MAG_EQUIPED.SetActive(value: false);
-			EF_MAG.SetActive(value: false);
+			BTN_MAG_BUY.SetActive(true);
+			BTN_MAG_EQUIPED.SetActive(false);
+			EF_MAG.SetActive(false);
 		}
 	}
 
@@ -797,15 +795,15 @@ public class GameScript_Main : MonoBehaviour
 					Lasttime_GI[i] = 0f;
 					GI_ACTIVE[i] = false;
 				}
-				BTN_GI_BUY[i].SetActive(value: false);
-				BTN_GI_STREAM[i].SetActive(value: true);
-				Label_GI_TIME[i].text = string.Empty + DataBaseScript.instance.SecondToTime((int)Lasttime_GI[i]);
+				BTN_GI_BUY[i].SetActive(false);
+				BTN_GI_STREAM[i].SetActive(true);
+				Label_GI_TIME[i].text = DataBaseScript.instance.SecondToTime((int)Lasttime_GI[i]);
 			}
 			else
 			{
 				Sprite_GI_ALPHA[i].alpha = 0.4f;
-				BTN_GI_BUY[i].SetActive(value: true);
-				BTN_GI_STREAM[i].SetActive(value: false);
+				BTN_GI_BUY[i].SetActive(true);
+				BTN_GI_STREAM[i].SetActive(false);
 			}
 		}
 	}
@@ -914,121 +912,121 @@ public class GameScript_Main : MonoBehaviour
 		switch (State_OC)
 		{
 		case 0:
-			UI_OPEN.SetActive(value: true);
-			UI_CLOSE.SetActive(value: false);
-			EF_SD.SetActive(value: true);
-			UI_PAUSE.SetActive(value: false);
-			UI_ALL.SetActive(value: true);
-			UI_LOADING.SetActive(value: false);
-			UI_SAVE.SetActive(value: false);
-			UI_LOAD.SetActive(value: false);
-			UI_TUTORIAL.SetActive(value: false);
-			UI_REVIEW.SetActive(value: false);
-			UI_REWARD.SetActive(value: false);
+			UI_OPEN.SetActive(true);
+			UI_CLOSE.SetActive(false);
+			EF_SD.SetActive(true);
+			UI_PAUSE.SetActive(false);
+			UI_ALL.SetActive(true);
+			UI_LOADING.SetActive(false);
+			UI_SAVE.SetActive(false);
+			UI_LOAD.SetActive(false);
+			UI_TUTORIAL.SetActive(false);
+			UI_REVIEW.SetActive(false);
+			UI_REWARD.SetActive(false);
 			break;
 		case 1:
-			UI_OPEN.SetActive(value: false);
-			UI_CLOSE.SetActive(value: true);
-			EF_SD.SetActive(value: false);
-			UI_PAUSE.SetActive(value: false);
-			UI_ALL.SetActive(value: true);
-			UI_LOADING.SetActive(value: false);
-			UI_SAVE.SetActive(value: false);
-			UI_LOAD.SetActive(value: false);
-			UI_TUTORIAL.SetActive(value: false);
-			UI_REVIEW.SetActive(value: false);
-			UI_REWARD.SetActive(value: false);
+			UI_OPEN.SetActive(false);
+			UI_CLOSE.SetActive(true);
+			EF_SD.SetActive(false);
+			UI_PAUSE.SetActive(false);
+			UI_ALL.SetActive(true);
+			UI_LOADING.SetActive(false);
+			UI_SAVE.SetActive(false);
+			UI_LOAD.SetActive(false);
+			UI_TUTORIAL.SetActive(false);
+			UI_REVIEW.SetActive(false);
+			UI_REWARD.SetActive(false);
 			break;
 		case 2:
-			UI_OPEN.SetActive(value: false);
-			UI_CLOSE.SetActive(value: false);
-			EF_SD.SetActive(value: false);
-			UI_PAUSE.SetActive(value: true);
-			UI_ALL.SetActive(value: false);
-			UI_LOADING.SetActive(value: false);
-			UI_SAVE.SetActive(value: false);
-			UI_LOAD.SetActive(value: false);
-			UI_TUTORIAL.SetActive(value: false);
-			UI_REVIEW.SetActive(value: false);
-			UI_REWARD.SetActive(value: false);
+			UI_OPEN.SetActive(false);
+			UI_CLOSE.SetActive(false);
+			EF_SD.SetActive(false);
+			UI_PAUSE.SetActive(true);
+			UI_ALL.SetActive(false);
+			UI_LOADING.SetActive(false);
+			UI_SAVE.SetActive(false);
+			UI_LOAD.SetActive(false);
+			UI_TUTORIAL.SetActive(false);
+			UI_REVIEW.SetActive(false);
+			UI_REWARD.SetActive(false);
 			break;
 		case 3:
-			UI_OPEN.SetActive(value: false);
-			UI_CLOSE.SetActive(value: false);
-			EF_SD.SetActive(value: false);
-			UI_PAUSE.SetActive(value: false);
-			UI_ALL.SetActive(value: false);
-			UI_LOADING.SetActive(value: true);
-			UI_SAVE.SetActive(value: false);
-			UI_LOAD.SetActive(value: false);
-			UI_TUTORIAL.SetActive(value: false);
-			UI_REVIEW.SetActive(value: false);
-			UI_REWARD.SetActive(value: false);
+			UI_OPEN.SetActive(false);
+			UI_CLOSE.SetActive(false);
+			EF_SD.SetActive(false);
+			UI_PAUSE.SetActive(false);
+			UI_ALL.SetActive(false);
+			UI_LOADING.SetActive(true);
+			UI_SAVE.SetActive(false);
+			UI_LOAD.SetActive(false);
+			UI_TUTORIAL.SetActive(false);
+			UI_REVIEW.SetActive(false);
+			UI_REWARD.SetActive(false);
 			break;
 		case 4:
-			UI_OPEN.SetActive(value: false);
-			UI_CLOSE.SetActive(value: false);
-			EF_SD.SetActive(value: false);
-			UI_PAUSE.SetActive(value: false);
-			UI_ALL.SetActive(value: false);
-			UI_LOADING.SetActive(value: false);
-			UI_SAVE.SetActive(value: true);
-			UI_LOAD.SetActive(value: false);
-			UI_TUTORIAL.SetActive(value: false);
-			UI_REVIEW.SetActive(value: false);
-			UI_REWARD.SetActive(value: false);
+			UI_OPEN.SetActive(false);
+			UI_CLOSE.SetActive(false);
+			EF_SD.SetActive(false);
+			UI_PAUSE.SetActive(false);
+			UI_ALL.SetActive(false);
+			UI_LOADING.SetActive(false);
+			UI_SAVE.SetActive(true);
+			UI_LOAD.SetActive(false);
+			UI_TUTORIAL.SetActive(false);
+			UI_REVIEW.SetActive(false);
+			UI_REWARD.SetActive(false);
 			break;
 		case 5:
-			UI_OPEN.SetActive(value: false);
-			UI_CLOSE.SetActive(value: false);
-			EF_SD.SetActive(value: false);
-			UI_PAUSE.SetActive(value: false);
-			UI_ALL.SetActive(value: false);
-			UI_LOADING.SetActive(value: false);
-			UI_SAVE.SetActive(value: false);
-			UI_LOAD.SetActive(value: true);
-			UI_TUTORIAL.SetActive(value: false);
-			UI_REVIEW.SetActive(value: false);
-			UI_REWARD.SetActive(value: false);
+			UI_OPEN.SetActive(false);
+			UI_CLOSE.SetActive(false);
+			EF_SD.SetActive(false);
+			UI_PAUSE.SetActive(false);
+			UI_ALL.SetActive(false);
+			UI_LOADING.SetActive(false);
+			UI_SAVE.SetActive(false);
+			UI_LOAD.SetActive(true);
+			UI_TUTORIAL.SetActive(false);
+			UI_REVIEW.SetActive(false);
+			UI_REWARD.SetActive(false);
 			break;
 		case 9:
-			UI_OPEN.SetActive(value: false);
-			UI_CLOSE.SetActive(value: false);
-			EF_SD.SetActive(value: false);
-			UI_PAUSE.SetActive(value: false);
-			UI_ALL.SetActive(value: false);
-			UI_LOADING.SetActive(value: false);
-			UI_SAVE.SetActive(value: false);
-			UI_LOAD.SetActive(value: false);
-			UI_TUTORIAL.SetActive(value: true);
-			UI_REVIEW.SetActive(value: false);
-			UI_REWARD.SetActive(value: false);
+			UI_OPEN.SetActive(false);
+			UI_CLOSE.SetActive(false);
+			EF_SD.SetActive(false);
+			UI_PAUSE.SetActive(false);
+			UI_ALL.SetActive(false);
+			UI_LOADING.SetActive(false);
+			UI_SAVE.SetActive(false);
+			UI_LOAD.SetActive(false);
+			UI_TUTORIAL.SetActive(true);
+			UI_REVIEW.SetActive(false);
+			UI_REWARD.SetActive(false);
 			break;
 		case 12:
-			UI_OPEN.SetActive(value: false);
-			UI_CLOSE.SetActive(value: false);
-			EF_SD.SetActive(value: false);
-			UI_PAUSE.SetActive(value: false);
-			UI_ALL.SetActive(value: false);
-			UI_LOADING.SetActive(value: false);
-			UI_SAVE.SetActive(value: false);
-			UI_LOAD.SetActive(value: false);
-			UI_TUTORIAL.SetActive(value: false);
-			UI_REVIEW.SetActive(value: true);
-			UI_REWARD.SetActive(value: false);
+			UI_OPEN.SetActive(false);
+			UI_CLOSE.SetActive(false);
+			EF_SD.SetActive(false);
+			UI_PAUSE.SetActive(false);
+			UI_ALL.SetActive(false);
+			UI_LOADING.SetActive(false);
+			UI_SAVE.SetActive(false);
+			UI_LOAD.SetActive(false);
+			UI_TUTORIAL.SetActive(false);
+			UI_REVIEW.SetActive(true);
+			UI_REWARD.SetActive(false);
 			break;
 		case 13:
-			UI_OPEN.SetActive(value: false);
-			UI_CLOSE.SetActive(value: false);
-			EF_SD.SetActive(value: false);
-			UI_PAUSE.SetActive(value: false);
-			UI_ALL.SetActive(value: false);
-			UI_LOADING.SetActive(value: false);
-			UI_SAVE.SetActive(value: false);
-			UI_LOAD.SetActive(value: false);
-			UI_TUTORIAL.SetActive(value: false);
-			UI_REVIEW.SetActive(value: false);
-			UI_REWARD.SetActive(value: true);
+			UI_OPEN.SetActive(false);
+			UI_CLOSE.SetActive(false);
+			EF_SD.SetActive(false);
+			UI_PAUSE.SetActive(false);
+			UI_ALL.SetActive(false);
+			UI_LOADING.SetActive(false);
+			UI_SAVE.SetActive(false);
+			UI_LOAD.SetActive(false);
+			UI_TUTORIAL.SetActive(false);
+			UI_REVIEW.SetActive(false);
+			UI_REWARD.SetActive(true);
 			break;
 		}
 		SetCamPos();
@@ -1036,12 +1034,12 @@ public class GameScript_Main : MonoBehaviour
 		// green. Each State_* value must be below the length of its arrays, or this throws.
 		for (int i = 0; i < UI_OPEN_INVEN.Length; i++)
 		{
-			UI_OPEN_INVEN[i].SetActive(value: false);
+			UI_OPEN_INVEN[i].SetActive(false);
 			Sprite_B_Tap[i].spriteName = "list_on_b";
 			Sprite_B_Tap[i].color = Color.white;
 		}
 		// The open bottom-tab content stays visible even while the panel is closed.
-		UI_OPEN_INVEN[State_Open].SetActive(value: true);
+		UI_OPEN_INVEN[State_Open].SetActive(true);
 		// The bottom tab is highlighted only while the panel is open.
 		if (State_OC == 0)
 		{
@@ -1050,102 +1048,102 @@ public class GameScript_Main : MonoBehaviour
 		}
 		for (int j = 0; j < UI_T_Inven_Turret.Length; j++)
 		{
-			UI_T_Inven_Turret[j].SetActive(value: false);
+			UI_T_Inven_Turret[j].SetActive(false);
 			Sprite_T_Turret[j].color = Color.white;
 		}
-		UI_T_Inven_Turret[State_Turret].SetActive(value: true);
+		UI_T_Inven_Turret[State_Turret].SetActive(true);
 		Sprite_T_Turret[State_Turret].color = Color.green;
 		for (int k = 0; k < UI_T_Inven_Reserch.Length; k++)
 		{
-			UI_T_Inven_Reserch[k].SetActive(value: false);
+			UI_T_Inven_Reserch[k].SetActive(false);
 			Sprite_T_Reserch[k].color = Color.white;
 		}
-		UI_T_Inven_Reserch[State_Reserch].SetActive(value: true);
+		UI_T_Inven_Reserch[State_Reserch].SetActive(true);
 		Sprite_T_Reserch[State_Reserch].color = Color.green;
 		for (int l = 0; l < UI_T_Inven_Shop.Length; l++)
 		{
-			UI_T_Inven_Shop[l].SetActive(value: false);
+			UI_T_Inven_Shop[l].SetActive(false);
 			Sprite_T_Shop[l].color = Color.white;
 		}
-		UI_T_Inven_Shop[State_Shop].SetActive(value: true);
+		UI_T_Inven_Shop[State_Shop].SetActive(true);
 		Sprite_T_Shop[State_Shop].color = Color.green;
 		for (int m = 0; m < UI_T_Inven_Option.Length; m++)
 		{
-			UI_T_Inven_Option[m].SetActive(value: false);
+			UI_T_Inven_Option[m].SetActive(false);
 			Sprite_T_Option[m].color = Color.white;
 		}
-		UI_T_Inven_Option[State_Opiton].SetActive(value: true);
+		UI_T_Inven_Option[State_Opiton].SetActive(true);
 		Sprite_T_Option[State_Opiton].color = Color.green;
 		for (int n = 0; n < UI_T_Inven_MShip.Length; n++)
 		{
-			UI_T_Inven_MShip[n].SetActive(value: false);
+			UI_T_Inven_MShip[n].SetActive(false);
 			Sprite_T_MShip[n].color = Color.white;
 		}
-		UI_T_Inven_MShip[State_Mship].SetActive(value: true);
+		UI_T_Inven_MShip[State_Mship].SetActive(true);
 		Sprite_T_MShip[State_Mship].color = Color.green;
-		for (int num = 0; num < UI_T_Inven_Planet.Length; num++)
+		for (int i = 0; i < UI_T_Inven_Planet.Length; i++)
 		{
-			UI_T_Inven_Planet[num].SetActive(value: false);
-			Sprite_T_Planet[num].color = Color.white;
+			UI_T_Inven_Planet[i].SetActive(false);
+			Sprite_T_Planet[i].color = Color.white;
 		}
-		UI_T_Inven_Planet[State_Planet].SetActive(value: true);
+		UI_T_Inven_Planet[State_Planet].SetActive(true);
 		Sprite_T_Planet[State_Planet].color = Color.green;
-		for (int num2 = 0; num2 < UI_T_Inven_Iship.Length; num2++)
+		for (int i = 0; i < UI_T_Inven_Iship.Length; i++)
 		{
-			UI_T_Inven_Iship[num2].SetActive(value: false);
-			Sprite_T_Iship[num2].color = Color.white;
+			UI_T_Inven_Iship[i].SetActive(false);
+			Sprite_T_Iship[i].color = Color.white;
 		}
-		UI_T_Inven_Iship[State_Iship].SetActive(value: true);
+		UI_T_Inven_Iship[State_Iship].SetActive(true);
 		Sprite_T_Iship[State_Iship].color = Color.green;
-		for (int num3 = 0; num3 < UI_T_Inven_Book.Length; num3++)
+		for (int i = 0; i < UI_T_Inven_Book.Length; i++)
 		{
-			UI_T_Inven_Book[num3].SetActive(value: false);
-			Sprite_T_Book[num3].color = Color.white;
+			UI_T_Inven_Book[i].SetActive(false);
+			Sprite_T_Book[i].color = Color.white;
 		}
-		UI_T_Inven_Book[State_Book].SetActive(value: true);
+		UI_T_Inven_Book[State_Book].SetActive(true);
 		Sprite_T_Book[State_Book].color = Color.green;
-		for (int num4 = 0; num4 < Ob_UI_Middle_3_1.Length; num4++)
+		for (int i = 0; i < Ob_UI_Middle_3_1.Length; i++)
 		{
-			Ob_UI_Middle_3_1[num4].SetActive(value: false);
-			Sprite_UI_Middle_3_1[num4].color = Color.white;
+			Ob_UI_Middle_3_1[i].SetActive(false);
+			Sprite_UI_Middle_3_1[i].color = Color.white;
 		}
-		Ob_UI_Middle_3_1[State_Middle_3_1].SetActive(value: true);
+		Ob_UI_Middle_3_1[State_Middle_3_1].SetActive(true);
 		Sprite_UI_Middle_3_1[State_Middle_3_1].color = Color.green;
-		for (int num5 = 0; num5 < Ob_UI_Middle_3_2.Length; num5++)
+		for (int i = 0; i < Ob_UI_Middle_3_2.Length; i++)
 		{
-			Ob_UI_Middle_3_2[num5].SetActive(value: false);
-			Sprite_UI_Middle_3_2[num5].color = Color.white;
+			Ob_UI_Middle_3_2[i].SetActive(false);
+			Sprite_UI_Middle_3_2[i].color = Color.white;
 		}
-		Ob_UI_Middle_3_2[State_Middle_3_2].SetActive(value: true);
+		Ob_UI_Middle_3_2[State_Middle_3_2].SetActive(true);
 		Sprite_UI_Middle_3_2[State_Middle_3_2].color = Color.green;
-		for (int num6 = 0; num6 < Ob_UI_Middle_5_1.Length; num6++)
+		for (int i = 0; i < Ob_UI_Middle_5_1.Length; i++)
 		{
-			Ob_UI_Middle_5_1[num6].SetActive(value: false);
-			Sprite_UI_Middle_5_1[num6].color = Color.white;
+			Ob_UI_Middle_5_1[i].SetActive(false);
+			Sprite_UI_Middle_5_1[i].color = Color.white;
 		}
-		Ob_UI_Middle_5_1[State_Middle_5_1].SetActive(value: true);
+		Ob_UI_Middle_5_1[State_Middle_5_1].SetActive(true);
 		Sprite_UI_Middle_5_1[State_Middle_5_1].color = Color.green;
-		for (int num7 = 0; num7 < Ob_UI_Middle_5_2.Length; num7++)
+		for (int i = 0; i < Ob_UI_Middle_5_2.Length; i++)
 		{
-			Ob_UI_Middle_5_2[num7].SetActive(value: false);
-			Sprite_UI_Middle_5_2[num7].color = Color.white;
+			Ob_UI_Middle_5_2[i].SetActive(false);
+			Sprite_UI_Middle_5_2[i].color = Color.white;
 		}
-		Ob_UI_Middle_5_2[State_Middle_5_2].SetActive(value: true);
+		Ob_UI_Middle_5_2[State_Middle_5_2].SetActive(true);
 		Sprite_UI_Middle_5_2[State_Middle_5_2].color = Color.green;
-		for (int num8 = 0; num8 < Ob_UI_Middle_8_1.Length; num8++)
+		for (int i = 0; i < Ob_UI_Middle_8_1.Length; i++)
 		{
-			Ob_UI_Middle_8_1[num8].SetActive(value: false);
-			Sprite_UI_Middle_8_1[num8].color = Color.white;
+			Ob_UI_Middle_8_1[i].SetActive(false);
+			Sprite_UI_Middle_8_1[i].color = Color.white;
 		}
-		Ob_UI_Middle_8_1[State_Middle_8_1].SetActive(value: true);
+		Ob_UI_Middle_8_1[State_Middle_8_1].SetActive(true);
 		Sprite_UI_Middle_8_1[State_Middle_8_1].color = Color.green;
-		Label_Dps.text = string.Empty + DataBaseScript.instance.Get_String_Number_Gold(DataBaseScript.instance.Get_Dps_Turret()) + " (+" + DataBaseScript.instance.Get_String_Number_Gold(DataBaseScript.instance.Get_Dam_Persent_All()) + "%)";
-		Label_Dps_fship.text = string.Empty + DataBaseScript.instance.Get_String_Number_Gold(DataBaseScript.instance.Get_Dps_Fship());
+		Label_Dps.text = DataBaseScript.instance.Get_String_Number_Gold(DataBaseScript.instance.Get_Dps_Turret()) + " (+" + DataBaseScript.instance.Get_String_Number_Gold(DataBaseScript.instance.Get_Dam_Persent_All()) + "%)";
+		Label_Dps_fship.text = DataBaseScript.instance.Get_String_Number_Gold(DataBaseScript.instance.Get_Dps_Fship());
 		Label_Tp.text = DataBaseScript.instance.Get_Turret_Point_Now() + " / " + DataBaseScript.instance.Get_Turret_Point_Max_Now();
 		Label_Lp.text = DataBaseScript.instance.Get_Leader_Point_Now() + " / " + DataBaseScript.instance.Get_Leader_Point_Max_Now();
-		Label_Dps_TOTAL.text = string.Empty + DataBaseScript.instance.Get_String_Number_Gold(DataBaseScript.instance.Get_Data_Dps_All_Added());
-		Label_Tp_MAX.text = string.Empty + DataBaseScript.instance.Get_Turret_Point_Max_Now();
-		Label_Lp_MAX.text = string.Empty + DataBaseScript.instance.Get_Leader_Point_Max_Now();
+		Label_Dps_TOTAL.text = DataBaseScript.instance.Get_String_Number_Gold(DataBaseScript.instance.Get_Data_Dps_All_Added());
+		Label_Tp_MAX.text = "" + DataBaseScript.instance.Get_Turret_Point_Max_Now();
+		Label_Lp_MAX.text = "" + DataBaseScript.instance.Get_Leader_Point_Max_Now();
 	}
 
 	private void SetUI_Skill()
@@ -1169,27 +1167,27 @@ public class GameScript_Main : MonoBehaviour
 		}
 		if (S1_CT_Stream < S1_CT)
 		{
-			EF_SKILLON_1.SetActive(value: false);
+			EF_SKILLON_1.SetActive(false);
 		}
 		else
 		{
-			EF_SKILLON_1.SetActive(value: true);
+			EF_SKILLON_1.SetActive(true);
 		}
 		if (S2_CT_Stream < S2_CT)
 		{
-			EF_SKILLON_2.SetActive(value: false);
+			EF_SKILLON_2.SetActive(false);
 		}
 		else
 		{
-			EF_SKILLON_2.SetActive(value: true);
+			EF_SKILLON_2.SetActive(true);
 		}
 		if (S3_CT_Stream < S3_CT)
 		{
-			EF_SKILLON_3.SetActive(value: false);
+			EF_SKILLON_3.SetActive(false);
 		}
 		else
 		{
-			EF_SKILLON_3.SetActive(value: true);
+			EF_SKILLON_3.SetActive(true);
 		}
 		// Charge ratios run from 0 to 1 when the charge is capped at the cooldown. S0 is clamped
 		// every frame, but S1 to S3 are clamped only in Skill_Stream_Hit, so Skillitemget or a
@@ -1215,12 +1213,12 @@ public class GameScript_Main : MonoBehaviour
 
 	private void SetUI_CheckGoldGem()
 	{
-		Label_Sliver.text = string.Empty + DataBaseScript.instance.Get_String_Number_Gold(sliver);
-		Label_Gold.text = string.Empty + DataBaseScript.instance.Get_String_Number_Gold(gold);
-		Label_RedGem.text = string.Empty + DataBaseScript.instance.Get_String_Number_Gold(redgem);
-		Label_BlueGem.text = string.Empty + DataBaseScript.instance.Get_String_Number_Gold(bluegem);
-		Label_Planet.text = string.Empty + DataBaseScript.instance.Get_String_Number_Gold(planet);
-		Label_Space.text = Space_String + string.Empty + Spwan_Manager.instance.Nowspace;
+		Label_Sliver.text = DataBaseScript.instance.Get_String_Number_Gold(sliver);
+		Label_Gold.text = DataBaseScript.instance.Get_String_Number_Gold(gold);
+		Label_RedGem.text = DataBaseScript.instance.Get_String_Number_Gold(redgem);
+		Label_BlueGem.text = DataBaseScript.instance.Get_String_Number_Gold(bluegem);
+		Label_Planet.text = DataBaseScript.instance.Get_String_Number_Gold(planet);
+		Label_Space.text = Space_String + Spwan_Manager.instance.Nowspace;
 		Label_max_Space.text = SpaceMax_String + " : " + Singleton<DataManager>.Instance.gameData.Maxstageclear;
 		Label_KillMonster.text = "(" + Spwan_Manager.instance.KillMonster + "/" + Spwan_Manager.instance.killmonster_ + ")";
 		if (Spwan_Manager.instance.KillMonster >= Spwan_Manager.instance.killmonster_)
@@ -1233,8 +1231,8 @@ public class GameScript_Main : MonoBehaviour
 		}
 		if (State_Open == 3)
 		{
-			string_PlanetBattle_timetext = string.Empty + Ticket_1 + " / " + DataStreamManager.instance.max_ticket_1_ins + " (" + DataBaseScript.instance.SecondToTime((int)DataStreamManager.instance.Time_occupation_T) + ")";
-			string_BossRaid_timetext = string.Empty + Ticket_2 + " / " + DataStreamManager.instance.max_ticket_2_ins + " (" + DataBaseScript.instance.SecondToTime((int)DataStreamManager.instance.Time_raid_T) + ")";
+			string_PlanetBattle_timetext = Ticket_1 + " / " + DataStreamManager.instance.max_ticket_1_ins + " (" + DataBaseScript.instance.SecondToTime((int)DataStreamManager.instance.Time_occupation_T) + ")";
+			string_BossRaid_timetext = Ticket_2 + " / " + DataStreamManager.instance.max_ticket_2_ins + " (" + DataBaseScript.instance.SecondToTime((int)DataStreamManager.instance.Time_raid_T) + ")";
 			Label_PlanetBattle.text = string_PlanetBattle_timetext;
 			Label_BossRaid.text = string_BossRaid_timetext;
 			if (Ticket_1 == 0)
@@ -1284,12 +1282,12 @@ public class GameScript_Main : MonoBehaviour
 		switch (State_OC)
 		{
 		case 0:
-			Cam_2D.SetBool("OPEN", value: true);
+			Cam_2D.SetBool("OPEN", true);
 			// Opening the panel moves the player back to the origin.
 			PlayerOb.transform.position = new Vector3(0f, 0f, 0f);
 			break;
 		case 1:
-			Cam_2D.SetBool("OPEN", value: false);
+			Cam_2D.SetBool("OPEN", false);
 			break;
 		}
 	}
@@ -1393,12 +1391,9 @@ public class GameScript_Main : MonoBehaviour
 		// Each skill item refunds 10% of each active skill's cooldown, truncated to whole seconds.
 		// For example, a cooldown of 45 adds 4 to its charge, and a cooldown under 10 adds
 		// nothing.
-		int num = (int)((float)S1_CT * 0.1f);
-		int num2 = (int)((float)S2_CT * 0.1f);
-		int num3 = (int)((float)S3_CT * 0.1f);
-		S1_CT_Stream += num;
-		S2_CT_Stream += num2;
-		S3_CT_Stream += num3;
+		S1_CT_Stream += (int)(S1_CT * 0.1f);
+		S2_CT_Stream += (int)(S2_CT * 0.1f);
+		S3_CT_Stream += (int)(S3_CT * 0.1f);
 		InGameEFManager.instance.Play_Sound_Get_Item(2);
 	}
 
@@ -1415,12 +1410,12 @@ public class GameScript_Main : MonoBehaviour
 			{
 				S1_CT_Stream++;
 			}
-			EF_SKILLON_1.SetActive(value: false);
+			EF_SKILLON_1.SetActive(false);
 		}
 		else
 		{
 			S1_CT_Stream = S1_CT;
-			EF_SKILLON_1.SetActive(value: true);
+			EF_SKILLON_1.SetActive(true);
 		}
 		if (S2_CT_Stream < S2_CT)
 		{
@@ -1428,22 +1423,22 @@ public class GameScript_Main : MonoBehaviour
 			{
 				S2_CT_Stream++;
 			}
-			EF_SKILLON_2.SetActive(value: false);
+			EF_SKILLON_2.SetActive(false);
 		}
 		else
 		{
 			S2_CT_Stream = S2_CT;
-			EF_SKILLON_2.SetActive(value: true);
+			EF_SKILLON_2.SetActive(true);
 		}
 		if (S3_CT_Stream < S3_CT)
 		{
 			S3_CT_Stream++;
-			EF_SKILLON_3.SetActive(value: false);
+			EF_SKILLON_3.SetActive(false);
 		}
 		else
 		{
 			S3_CT_Stream = S3_CT;
-			EF_SKILLON_3.SetActive(value: true);
+			EF_SKILLON_3.SetActive(true);
 		}
 	}
 
@@ -1461,13 +1456,13 @@ public class GameScript_Main : MonoBehaviour
 
 	private IEnumerator SkillStream0()
 	{
-		UnityEngine.Object.Instantiate(InGameEFManager.instance.EF_ETC[1], PlayerOb.transform.position, base.transform.rotation);
+		Instantiate(InGameEFManager.instance.EF_ETC[1], PlayerOb.transform.position, transform.rotation);
 		yield return new WaitForSeconds(0.1f);
 		PlayerOb.SendMessage("ElectShot_Shotted", SendMessageOptions.DontRequireReceiver);
 		// The projectile prefab is chosen by the current main ship's table entry, so each ship can
 		// have its own passive shot.
 		int sk_passive_number_ = DataTableManager.Instance.refMship[Singleton<DataManager>.Instance.gameData.NowMShip].ITEM_SP_INDEX;
-		GameObject skill0_ob_ = UnityEngine.Object.Instantiate(InGameObManager.instance.Ob_Skill_Click[sk_passive_number_], PlayerOb.transform.position, base.transform.rotation) as GameObject;
+		GameObject skill0_ob_ = Instantiate(InGameObManager.instance.Ob_Skill_Click[sk_passive_number_], PlayerOb.transform.position, transform.rotation);
 		skill0_ob_.SendMessage("SetDamage_Skill", DataBaseScript.instance.Get_Skill_Passive_Damage_Now(), SendMessageOptions.DontRequireReceiver);
 		skill0_ob_.SendMessage("Set_Sizeup", DataBaseScript.instance.Get_Skill_Passive_Size(), SendMessageOptions.DontRequireReceiver);
 		// Laser-type shots are parented to the player so that they follow its movement. Other
@@ -1501,16 +1496,16 @@ public class GameScript_Main : MonoBehaviour
 	private IEnumerator SkillStream()
 	{
 		Skill1_Bool = true;
-		UnityEngine.Object.Instantiate(InGameEFManager.instance.EF_ETC[0], PlayerOb.transform.position, base.transform.rotation);
+		Instantiate(InGameEFManager.instance.EF_ETC[0], PlayerOb.transform.position, transform.rotation);
 		yield return new WaitForSeconds(0.5f);
 		Skill_1 = true;
-		Skill_1_EF.SetActive(value: true);
+		Skill_1_EF.SetActive(true);
 		SFX_BGM.pitch = 1.5f;
 		Spwan_Manager.instance.MapSpeed = 4f;
 		yield return new WaitForSeconds(S1_DR);
 		Skill_1 = false;
 		Skill1_Bool = false;
-		Skill_1_EF.SetActive(value: false);
+		Skill_1_EF.SetActive(false);
 		Spwan_Manager.instance.MapSpeed = 1f;
 		SFX_BGM.pitch = 1f;
 	}
@@ -1530,8 +1525,8 @@ public class GameScript_Main : MonoBehaviour
 	/// </summary>
 	private IEnumerator SkillStream2()
 	{
-		UnityEngine.Object.Instantiate(InGameEFManager.instance.EF_ETC[0], PlayerOb.transform.position, base.transform.rotation);
-		UnityEngine.Object.Instantiate(InGameObManager.instance.Ob_Skill[1]);
+		Instantiate(InGameEFManager.instance.EF_ETC[0], PlayerOb.transform.position, transform.rotation);
+		Instantiate(InGameObManager.instance.Ob_Skill[1]);
 		yield return new WaitForSeconds(1f);
 		Skill_2 = true;
 		yield return new WaitForSeconds(S2_DR);
@@ -1549,25 +1544,25 @@ public class GameScript_Main : MonoBehaviour
 
 	private IEnumerator SkillStream3()
 	{
-		UnityEngine.Object.Instantiate(InGameEFManager.instance.EF_ETC[0], PlayerOb.transform.position, base.transform.rotation);
+		Instantiate(InGameEFManager.instance.EF_ETC[0], PlayerOb.transform.position, transform.rotation);
 		yield return new WaitForSeconds(0.5f);
-		UnityEngine.Object.Instantiate(InGameObManager.instance.Ob_Skill[2], PlayerOb.transform.position, base.transform.rotation);
+		Instantiate(InGameObManager.instance.Ob_Skill[2], PlayerOb.transform.position, transform.rotation);
 	}
 
 	private void UTR(int t_num_)
 	{
-		int num = DataBaseScript.instance.GetTurretPrice(t_num_)[1];
+		int price_ = DataBaseScript.instance.GetTurretPrice(t_num_)[1];
 		// Upgrades spend silver, and the level is raised only after the price check passes. Any
 		// failed purchase is silent except in BTR.
-		if (sliver >= (double)num)
+		if (sliver >= price_)
 		{
-			sliver -= num;
+			sliver -= price_;
 			Singleton<DataManager>.Instance.gameData.turretlv[t_num_]++;
 			SaveAllData_InDataManager();
 			DataSettingTurretShip();
 			DataSettingSkill();
 			LobbyObManager.instance.EF_BUY();
-			UnityEngine.Object.Instantiate(InGameObManager.instance.ob_EF_2D[2], TurretOb[t_num_].transform.position, base.transform.rotation);
+			Instantiate(InGameObManager.instance.ob_EF_2D[2], TurretOb[t_num_].transform.position, transform.rotation);
 			GameScript_UI_Lobby.instance.Check_Red_Icon();
 			T_U_ONOFF();
 			UIEF_W_Script.instance.LV_EF_TURRET(t_num_);
@@ -1581,16 +1576,16 @@ public class GameScript_Main : MonoBehaviour
 	/// </summary>
 	private void BTR(int t_num_)
 	{
-		int num = DataBaseScript.instance.GetTurretPrice(t_num_)[0];
-		if (redgem >= num)
+		int price_ = DataBaseScript.instance.GetTurretPrice(t_num_)[0];
+		if (redgem >= price_)
 		{
-			redgem -= num;
+			redgem -= price_;
 			Singleton<DataManager>.Instance.gameData.turrethave[t_num_] = true;
 			SaveAllData_InDataManager();
 			DataSettingTurretShip();
 			DataSettingSkill();
 			LobbyObManager.instance.EF_BUY();
-			UnityEngine.Object.Instantiate(InGameObManager.instance.ob_EF_2D[3], TurretOb[t_num_].transform.position, base.transform.rotation);
+			Instantiate(InGameObManager.instance.ob_EF_2D[3], TurretOb[t_num_].transform.position, transform.rotation);
 			T_U_ONOFF();
 			BTR_ONOFF(t_num_);
 			EffectManager.instance.AudioPlay_Success(0);
@@ -1605,11 +1600,11 @@ public class GameScript_Main : MonoBehaviour
 	{
 		if (!Singleton<DataManager>.Instance.gameData.turret_onoff[t_numb_])
 		{
-			int num = DataTableManager.Instance.refTurret[t_numb_].ITEM_TP;
+			int tp_ = DataTableManager.Instance.refTurret[t_numb_].ITEM_TP;
 			// Equipping is allowed only if the current points plus this entry's cost stay within
 			// the maximum. Unequipping is always allowed. Items use the same turret-point pool as
 			// turrets.
-			if (DataBaseScript.instance.Get_Turret_Point_Now() + num <= DataBaseScript.instance.Get_Turret_Point_Max_Now())
+			if (DataBaseScript.instance.Get_Turret_Point_Now() + tp_ <= DataBaseScript.instance.Get_Turret_Point_Max_Now())
 			{
 				Singleton<DataManager>.Instance.gameData.turret_onoff[t_numb_] = true;
 				SaveAllData_InDataManager();
@@ -1619,7 +1614,7 @@ public class GameScript_Main : MonoBehaviour
 			}
 			else
 			{
-				UnityEngine.Object.Instantiate(EffectManager.instance.SMG_TP_NEED);
+				Instantiate(EffectManager.instance.SMG_TP_NEED);
 			}
 		}
 		else
@@ -1636,8 +1631,8 @@ public class GameScript_Main : MonoBehaviour
 	{
 		if (!Singleton<DataManager>.Instance.gameData.Item_onoff[t_num_])
 		{
-			int num = DataTableManager.Instance.refItem[t_num_].ITEM_TP;
-			if (DataBaseScript.instance.Get_Turret_Point_Now() + num <= DataBaseScript.instance.Get_Turret_Point_Max_Now())
+			int tp_ = DataTableManager.Instance.refItem[t_num_].ITEM_TP;
+			if (DataBaseScript.instance.Get_Turret_Point_Now() + tp_ <= DataBaseScript.instance.Get_Turret_Point_Max_Now())
 			{
 				Singleton<DataManager>.Instance.gameData.Item_onoff[t_num_] = true;
 				SaveAllData_InDataManager();
@@ -1647,7 +1642,7 @@ public class GameScript_Main : MonoBehaviour
 			}
 			else
 			{
-				UnityEngine.Object.Instantiate(EffectManager.instance.SMG_TP_NEED);
+				Instantiate(EffectManager.instance.SMG_TP_NEED);
 			}
 		}
 		else
@@ -1664,9 +1659,9 @@ public class GameScript_Main : MonoBehaviour
 	{
 		if (!Singleton<DataManager>.Instance.gameData.fship_onoff[t_numb_])
 		{
-			int num = DataTableManager.Instance.refFship[t_numb_].ITEM_TP;
+			int lp_ = DataTableManager.Instance.refFship[t_numb_].ITEM_TP;
 			// Fighter ships use leader points rather than turret points.
-			if (DataBaseScript.instance.Get_Leader_Point_Now() + num <= DataBaseScript.instance.Get_Leader_Point_Max_Now())
+			if (DataBaseScript.instance.Get_Leader_Point_Now() + lp_ <= DataBaseScript.instance.Get_Leader_Point_Max_Now())
 			{
 				Singleton<DataManager>.Instance.gameData.fship_onoff[t_numb_] = true;
 				SaveAllData_InDataManager();
@@ -1676,7 +1671,7 @@ public class GameScript_Main : MonoBehaviour
 			}
 			else
 			{
-				UnityEngine.Object.Instantiate(EffectManager.instance.SMG_LP_NEED);
+				Instantiate(EffectManager.instance.SMG_LP_NEED);
 			}
 		}
 		else
@@ -1691,10 +1686,10 @@ public class GameScript_Main : MonoBehaviour
 
 	private void BITEM(int t_num_)
 	{
-		int num = DataBaseScript.instance.GetItemPrice(t_num_)[0];
-		if (planet >= num)
+		int price_ = DataBaseScript.instance.GetItemPrice(t_num_)[0];
+		if (planet >= price_)
 		{
-			planet -= num;
+			planet -= price_;
 			Singleton<DataManager>.Instance.gameData.Item_Have[t_num_] = true;
 			SaveAllData_InDataManager();
 			DataSettingTurretShip();
@@ -1708,10 +1703,10 @@ public class GameScript_Main : MonoBehaviour
 
 	private void UITEM(int t_num_)
 	{
-		int num = DataBaseScript.instance.GetItemPrice(t_num_)[1];
-		if (sliver >= (double)num)
+		int price_ = DataBaseScript.instance.GetItemPrice(t_num_)[1];
+		if (sliver >= price_)
 		{
-			sliver -= num;
+			sliver -= price_;
 			Singleton<DataManager>.Instance.gameData.Item_Lv[t_num_]++;
 			SaveAllData_InDataManager();
 			DataSettingTurretShip();
@@ -1744,51 +1739,49 @@ public class GameScript_Main : MonoBehaviour
 		SaveAllData_InDataManager();
 		DataSettingTurretShip();
 		DataSettingSkill();
-		UnityEngine.Object.Instantiate(InGameObManager.instance.ob_EF_2D[3], MShipOb[ms_num_].transform.position, base.transform.rotation);
+		Instantiate(InGameObManager.instance.ob_EF_2D[3], MShipOb[ms_num_].transform.position, transform.rotation);
 		T_U_ONOFF();
 		LobbyObManager.instance.EF_BUY();
 		EffectManager.instance.AudioPlay_Success(0);
 		CloseUI();
-		GameObject gameObject = UnityEngine.Object.Instantiate(EffectManager.instance.UIEF_CRAFT_MSHIP);
-		gameObject.SendMessage("GetNum_", ms_num_, SendMessageOptions.DontRequireReceiver);
+		GameObject craft_ef_ = Instantiate(EffectManager.instance.UIEF_CRAFT_MSHIP);
+		craft_ef_.SendMessage("GetNum_", ms_num_, SendMessageOptions.DontRequireReceiver);
 	}
 
 	private void BMS(int ms_num_)
 	{
-		int num = DataBaseScript.instance.GetMshipPrice(ms_num_)[0];
+		int price_ = DataBaseScript.instance.GetMshipPrice(ms_num_)[0];
 		// Main ships are paid for in the material_etc entry with the same index as the ship, not
 		// in a currency.
-		int num2 = Singleton<DataManager>.Instance.gameData.material_etc[ms_num_];
-		if (num2 >= num)
+		if (Singleton<DataManager>.Instance.gameData.material_etc[ms_num_] >= price_)
 		{
-			Singleton<DataManager>.Instance.gameData.material_etc[ms_num_] -= num;
+			Singleton<DataManager>.Instance.gameData.material_etc[ms_num_] -= price_;
 			Singleton<DataManager>.Instance.gameData.shiphave[ms_num_] = true;
 			Singleton<DataManager>.Instance.gameData.NowMShip = ms_num_;
 			SaveAllData_InDataManager();
 			DataSettingTurretShip();
 			DataSettingSkill();
-			UnityEngine.Object.Instantiate(InGameObManager.instance.ob_EF_2D[3], MShipOb[ms_num_].transform.position, base.transform.rotation);
+			Instantiate(InGameObManager.instance.ob_EF_2D[3], MShipOb[ms_num_].transform.position, transform.rotation);
 			T_U_ONOFF();
 			LobbyObManager.instance.EF_BUY();
 			EffectManager.instance.AudioPlay_Success(0);
 			CloseUI();
-			GameObject gameObject = UnityEngine.Object.Instantiate(EffectManager.instance.UIEF_CRAFT_MSHIP);
-			gameObject.SendMessage("GetNum_", ms_num_, SendMessageOptions.DontRequireReceiver);
+			GameObject craft_ef_ = Instantiate(EffectManager.instance.UIEF_CRAFT_MSHIP);
+			craft_ef_.SendMessage("GetNum_", ms_num_, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
 	private void UMS(int ms_num_)
 	{
-		int num = DataBaseScript.instance.GetMshipPrice(ms_num_)[1];
-		int num2 = Singleton<DataManager>.Instance.gameData.material_etc[ms_num_];
-		if (num2 >= num)
+		int price_ = DataBaseScript.instance.GetMshipPrice(ms_num_)[1];
+		if (Singleton<DataManager>.Instance.gameData.material_etc[ms_num_] >= price_)
 		{
-			Singleton<DataManager>.Instance.gameData.material_etc[ms_num_] -= num;
+			Singleton<DataManager>.Instance.gameData.material_etc[ms_num_] -= price_;
 			Singleton<DataManager>.Instance.gameData.shiplv[ms_num_]++;
 			SaveAllData_InDataManager();
 			DataSettingTurretShip();
 			DataSettingSkill();
-			UnityEngine.Object.Instantiate(InGameObManager.instance.ob_EF_2D[3], MShipOb[ms_num_].transform.position, base.transform.rotation);
+			Instantiate(InGameObManager.instance.ob_EF_2D[3], MShipOb[ms_num_].transform.position, transform.rotation);
 			T_U_ONOFF();
 			GameScript_UI_Lobby.instance.Check_Red_Icon();
 			LobbyObManager.instance.EF_BUY();
@@ -1800,17 +1793,17 @@ public class GameScript_Main : MonoBehaviour
 	{
 		// Turning UI_OPEN off and on again re-runs the OnEnable of its children, so panels rebuild
 		// their contents after a purchase.
-		UI_OPEN.SetActive(value: false);
-		UI_OPEN.SetActive(value: true);
+		UI_OPEN.SetActive(false);
+		UI_OPEN.SetActive(true);
 		SetUI();
 	}
 
 	private void UFS(int t_num_)
 	{
-		int num = DataBaseScript.instance.GetFshipPrice(t_num_)[1];
-		if (sliver >= (double)num)
+		int price_ = DataBaseScript.instance.GetFshipPrice(t_num_)[1];
+		if (sliver >= price_)
 		{
-			sliver -= num;
+			sliver -= price_;
 			Singleton<DataManager>.Instance.gameData.fshiplv[t_num_]++;
 			SaveAllData_InDataManager();
 			DataSettingTurretShip();
@@ -1825,10 +1818,10 @@ public class GameScript_Main : MonoBehaviour
 
 	private void BFS(int t_num_)
 	{
-		int num = DataBaseScript.instance.GetFshipPrice(t_num_)[0];
-		if (redgem >= num)
+		int price_ = DataBaseScript.instance.GetFshipPrice(t_num_)[0];
+		if (redgem >= price_)
 		{
-			redgem -= num;
+			redgem -= price_;
 			Singleton<DataManager>.Instance.gameData.fshiphave[t_num_] = true;
 			SaveAllData_InDataManager();
 			DataSettingTurretShip();
@@ -1843,10 +1836,10 @@ public class GameScript_Main : MonoBehaviour
 
 	private void SK_BUY(int s_index_)
 	{
-		int num = DataBaseScript.instance.Get_Price_Skill_Learn(s_index_);
-		if (gold >= (double)num)
+		int price_ = DataBaseScript.instance.Get_Price_Skill_Learn(s_index_);
+		if (gold >= price_)
 		{
-			gold -= num;
+			gold -= price_;
 			Singleton<DataManager>.Instance.gameData.Skill_Bool[s_index_] = true;
 			// A newly learned skill starts fully charged, so it can be used at once. Index 0 has
 			// no case and is unaffected.
@@ -1854,7 +1847,7 @@ public class GameScript_Main : MonoBehaviour
 			SaveAllData_InDataManager();
 			DataSettingTurretShip();
 			DataSettingSkill();
-			UnityEngine.Object.Instantiate(InGameObManager.instance.ob_EF_2D[2], PlayerOb.transform.position, base.transform.rotation);
+			Instantiate(InGameObManager.instance.ob_EF_2D[2], PlayerOb.transform.position, transform.rotation);
 			CloseUI();
 			EffectManager.instance.AudioPlay_Success(0);
 			SetSkill_Check();
@@ -1882,15 +1875,15 @@ public class GameScript_Main : MonoBehaviour
 
 	private void SKU(int t_num_)
 	{
-		int num = DataBaseScript.instance.GetSkillPrice(t_num_)[0];
-		if (gold >= (double)num)
+		int price_ = DataBaseScript.instance.GetSkillPrice(t_num_)[0];
+		if (gold >= price_)
 		{
-			gold -= num;
+			gold -= price_;
 			Singleton<DataManager>.Instance.gameData.SkillLv[t_num_]++;
 			SaveAllData_InDataManager();
 			DataSettingTurretShip();
 			DataSettingSkill();
-			UnityEngine.Object.Instantiate(InGameObManager.instance.ob_EF_2D[2], PlayerOb.transform.position, base.transform.rotation);
+			Instantiate(InGameObManager.instance.ob_EF_2D[2], PlayerOb.transform.position, transform.rotation);
 			UIEF_W_Script.instance.LV_EF_SKILL(t_num_);
 			LobbyObManager.instance.EF_BUY();
 			EffectManager.instance.AudioPlay_Success(0);
@@ -1900,55 +1893,55 @@ public class GameScript_Main : MonoBehaviour
 
 	private void UPN(int t_num_)
 	{
-		int num = DataBaseScript.instance.GetPlanetPrice(t_num_);
-		int num2 = DataBaseScript.instance.GetPlanetType(t_num_);
-		double num3 = 0.0;
+		int price_ = DataBaseScript.instance.GetPlanetPrice(t_num_);
+		int currency_type_ = DataBaseScript.instance.GetPlanetType(t_num_);
+		double balance_ = 0.0;
 		// GetPlanetType picks the currency for this research. 0 is planet, 1 blue gem, 2 silver, 3
 		// gold and 4 red gem. Any other type leaves the balance at 0, so the check fails unless
 		// the price is zero or less.
-		switch (num2)
+		switch (currency_type_)
 		{
 		case 0:
-			num3 = planet;
+			balance_ = planet;
 			break;
 		case 1:
-			num3 = bluegem;
+			balance_ = bluegem;
 			break;
 		case 2:
-			num3 = sliver;
+			balance_ = sliver;
 			break;
 		case 3:
-			num3 = gold;
+			balance_ = gold;
 			break;
 		case 4:
-			num3 = redgem;
+			balance_ = redgem;
 			break;
 		}
-		if (num3 >= (double)num)
+		if (balance_ >= price_)
 		{
-			switch (num2)
+			switch (currency_type_)
 			{
 			case 0:
-				planet -= num;
+				planet -= price_;
 				break;
 			case 1:
-				bluegem -= num;
+				bluegem -= price_;
 				break;
 			case 2:
-				sliver -= num;
+				sliver -= price_;
 				break;
 			case 3:
-				gold -= num;
+				gold -= price_;
 				break;
 			case 4:
-				redgem -= num;
+				redgem -= price_;
 				break;
 			}
 			Singleton<DataManager>.Instance.gameData.UpgradeLv[t_num_]++;
 			SaveAllData_InDataManager();
 			DataSettingTurretShip();
 			DataSettingSkill();
-			UnityEngine.Object.Instantiate(InGameObManager.instance.ob_EF_2D[2], PlayerOb.transform.position, base.transform.rotation);
+			Instantiate(InGameObManager.instance.ob_EF_2D[2], PlayerOb.transform.position, transform.rotation);
 			T_U_ONOFF();
 			UIEF_W_Script.instance.LV_EF_RESERCH(t_num_);
 			// Research can change ticket timers, so the time data is recomputed after the level
@@ -1981,8 +1974,7 @@ public class GameScript_Main : MonoBehaviour
 		}
 		else
 		{
-			string languageData = DataTableManager.Instance.GetLanguageData(226);
-			EffectManager.instance.SystemMessage_Glow(languageData, 3);
+			EffectManager.instance.SystemMessage_Glow(DataTableManager.Instance.GetLanguageData(226), 3);
 		}
 	}
 
@@ -1999,8 +1991,7 @@ public class GameScript_Main : MonoBehaviour
 		}
 		else
 		{
-			string languageData = DataTableManager.Instance.GetLanguageData(226);
-			EffectManager.instance.SystemMessage_Glow(languageData, 3);
+			EffectManager.instance.SystemMessage_Glow(DataTableManager.Instance.GetLanguageData(226), 3);
 		}
 	}
 
@@ -2034,8 +2025,8 @@ public class GameScript_Main : MonoBehaviour
 
 	public void GetItem_FX()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(InGameObManager.instance.ob_EF_2D[0], PlayerOb.transform.position, base.transform.rotation) as GameObject;
-		gameObject.transform.parent = PlayerOb.transform;
+		GameObject get_item_ef_ = Instantiate(InGameObManager.instance.ob_EF_2D[0], PlayerOb.transform.position, transform.rotation);
+		get_item_ef_.transform.parent = PlayerOb.transform;
 	}
 
 	private void SetUI_Option()
@@ -2113,14 +2104,14 @@ public class GameScript_Main : MonoBehaviour
 		{
 			for (int i = 0; i < EF2D_ON.Length; i++)
 			{
-				EF2D_ON[i].SetActive(value: true);
+				EF2D_ON[i].SetActive(true);
 			}
 		}
 		else
 		{
 			for (int j = 0; j < EF2D_ON.Length; j++)
 			{
-				EF2D_ON[j].SetActive(value: false);
+				EF2D_ON[j].SetActive(false);
 			}
 		}
 	}
@@ -2241,24 +2232,24 @@ public class GameScript_Main : MonoBehaviour
 	{
 		// Pickups get a percent bonus from planet data, truncated to int. For example, 150 silver
 		// with a 20% bonus gives 150 + 30 = 180.
-		int num = it_num_ + (int)((float)it_num_ * 0.01f * DataBaseScript.instance.GetPlanetData(6));
-		sliver += num;
+		int amount_ = it_num_ + (int)(it_num_ * 0.01f * DataBaseScript.instance.GetPlanetData(6));
+		sliver += amount_;
 		Ani_Sliver.Play("UI_GOLD_SCALE", PlayMode.StopAll);
 		GameScript_UI_Lobby.instance.Check_Red_Icon();
 	}
 
 	public void get_gold(int it_num_)
 	{
-		int num = it_num_ + (int)((float)it_num_ * 0.01f * DataBaseScript.instance.GetPlanetData(7));
-		gold += num;
+		int amount_ = it_num_ + (int)(it_num_ * 0.01f * DataBaseScript.instance.GetPlanetData(7));
+		gold += amount_;
 		Ani_Gold.Play("UI_GOLD_SCALE", PlayMode.StopAll);
 		InGameEFManager.instance.Play_Sound_Get_Item(0);
 	}
 
 	public void get_redgem(int it_num_)
 	{
-		int num = it_num_ + (int)((float)it_num_ * 0.01f * DataBaseScript.instance.GetPlanetData(8));
-		redgem += num;
+		int amount_ = it_num_ + (int)(it_num_ * 0.01f * DataBaseScript.instance.GetPlanetData(8));
+		redgem += amount_;
 		Ani_RedGem.Play("UI_GOLD_SCALE", PlayMode.StopAll);
 	}
 
@@ -2303,13 +2294,13 @@ public class GameScript_Main : MonoBehaviour
 		// computed first. Currencies, turrets, ships and skill levels are cleared, but blue gems,
 		// planets, items and tickets are kept. Entries 0 and 1 of turrets and main ships are owned
 		// again afterward.
-		int num = DataBaseScript.instance.CalPlanet(Spwan_Manager.instance.Nowspace);
+		int planet_reward_ = DataBaseScript.instance.CalPlanet(Spwan_Manager.instance.Nowspace);
 		Singleton<DataManager>.Instance.gameData.sliver = 0.0;
 		Singleton<DataManager>.Instance.gameData.gold = 0.0;
 		Singleton<DataManager>.Instance.gameData.gem_red = 0;
 		Singleton<DataManager>.Instance.gameData.NowMShip = 1;
 		Singleton<DataManager>.Instance.gameData.NowSpace = 1;
-		Singleton<DataManager>.Instance.gameData.planet += num;
+		Singleton<DataManager>.Instance.gameData.planet += planet_reward_;
 		for (int i = 0; i < Singleton<DataManager>.Instance.gameData.turrethave.Length; i++)
 		{
 			Singleton<DataManager>.Instance.gameData.turrethave[i] = false;
@@ -2368,8 +2359,7 @@ public class GameScript_Main : MonoBehaviour
 				bluegem -= 10;
 				// Blue gem bundles buy silver or gold scaled by current DPS. Costs are fixed at 10
 				// or 500. Audio 2 is the failure sound.
-				int num3 = DataBaseScript.instance.GetSliver_DPS(10);
-				sliver += num3;
+				sliver += DataBaseScript.instance.GetSliver_DPS(10);
 				SaveAllData_InDataManager();
 				EffectManager.instance.AudioPlay(1);
 			}
@@ -2382,8 +2372,7 @@ public class GameScript_Main : MonoBehaviour
 			if (bluegem >= 500)
 			{
 				bluegem -= 500;
-				int num2 = DataBaseScript.instance.GetSliver_DPS(500);
-				sliver += num2;
+				sliver += DataBaseScript.instance.GetSliver_DPS(500);
 				SaveAllData_InDataManager();
 				EffectManager.instance.AudioPlay(1);
 			}
@@ -2396,8 +2385,7 @@ public class GameScript_Main : MonoBehaviour
 			if (bluegem >= 10)
 			{
 				bluegem -= 10;
-				int num = DataBaseScript.instance.GetGold_Dps(10);
-				gold += num;
+				gold += DataBaseScript.instance.GetGold_Dps(10);
 				SaveAllData_InDataManager();
 				EffectManager.instance.AudioPlay(1);
 			}
@@ -2410,8 +2398,7 @@ public class GameScript_Main : MonoBehaviour
 			if (bluegem >= 500)
 			{
 				bluegem -= 500;
-				int num4 = DataBaseScript.instance.GetGold_Dps(500);
-				gold += num4;
+				gold += DataBaseScript.instance.GetGold_Dps(500);
 				SaveAllData_InDataManager();
 				EffectManager.instance.AudioPlay(1);
 			}
@@ -2432,7 +2419,7 @@ public class GameScript_Main : MonoBehaviour
 		EXP += ge_;
 		// At most one level is gained per call, and any extra EXP carries over. For example, 150
 		// EXP with 100 needed gives level +1 and 50 EXP left.
-		if (EXP >= (double)LV_Manager.instance.Need_Exp(LV))
+		if (EXP >= LV_Manager.instance.Need_Exp(LV))
 		{
 			CloseUI();
 			EffectManager.instance.SystemMessage_Lv_Up(LV);
