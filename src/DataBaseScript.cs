@@ -177,7 +177,7 @@ public class DataBaseScript : MonoBehaviour {
 	#region 실버 개체별
 	public int Get_Silver_by_Hp(double default_hp_)
 	{
-		int result_dps=0;
+		int silver_=0;
 		int realhp_int = 0;
 
 		// HP is capped to fit an int before the cast.
@@ -195,22 +195,22 @@ public class DataBaseScript : MonoBehaviour {
 		// Silver is 1 + HP/10, capped at 1,000,000. HP 5000 gives 501.
 		int hp_resource_ =realhp_int /10;
 
-		result_dps = result_resource_ + hp_resource_;
+		silver_ = result_resource_ + hp_resource_;
 
-		if(result_dps > 1000000)
+		if(silver_ > 1000000)
 		{
-			result_dps = 1000000;
+			silver_ = 1000000;
 		}
-		return result_dps;
+		return silver_;
 	}
 
 	public int Get_Gold_by_Hp(double default_hp_)
 	{
-		int result_dps=0;
+		int gold_=0;
 		int default_gold_ = 10;
 		int resource_order_item_gem_ = 0;
-		result_dps = default_gold_ + resource_order_item_gem_;
-		return result_dps;
+		gold_ = default_gold_ + resource_order_item_gem_;
+		return gold_;
 	}
 
 	public int Get_Redgem_by_Hp(double default_hp_double_)
@@ -227,9 +227,9 @@ public class DataBaseScript : MonoBehaviour {
 		{
 			resource_int_ = (int)default_hp_double_;
 		}
-		int resource_order_item_gem_ = (int)resource_int_ /100;
+		int hp_redgem_ = resource_int_ /100;
 
-		redgem_ = default_redgem_ + resource_order_item_gem_;
+		redgem_ = default_redgem_ + hp_redgem_;
 
 		if (redgem_ < 1)
 		{
@@ -330,7 +330,6 @@ public class DataBaseScript : MonoBehaviour {
 	public int Get_Dam_Mship_All()
 	{
 		int result_ = 0;
-		int result_2 =0;
 		// The range is 1 to MSHIP_MAX_NUM inclusive, and slot 0 is skipped. Each owned main ship
 		// adds its level-scaled damage to the global damage percent.
 		for (int i = 1; i < MSHIP_MAX_NUM+1; i++) {
@@ -340,8 +339,7 @@ public class DataBaseScript : MonoBehaviour {
 				result_ += (int)DataBaseScript.instance.GetMshipData_With_Lv (i, lv_) [0];
 			}
 		}
-		result_2 = result_;
-		return result_2;
+		return result_;
 	}
 
 	public float Get_Cri_Persent_All()
@@ -389,7 +387,7 @@ public class DataBaseScript : MonoBehaviour {
 		int tp_ = 0;
 		int index_ = Singleton <DataManager> .Instance.gameData.NowMShip;
 		int default_=DataTableManager.Instance.refMship[index_].ITEM_TP;
-		int resource_ = (int)Get_TP_by_reserch ();
+		int resource_ = Get_TP_by_reserch ();
 
 		tp_ = default_ +resource_;
 
@@ -444,7 +442,7 @@ public class DataBaseScript : MonoBehaviour {
 		int lp_ = 0;
 		int index_ = Singleton <DataManager> .Instance.gameData.NowMShip;
 		int default_=DataTableManager.Instance.refMship[index_].ITEM_LP;
-		int resource_ = (int)Get_LP_by_reserch ();
+		int resource_ = Get_LP_by_reserch ();
 
 		lp_ = default_ +resource_;
 
@@ -670,11 +668,11 @@ public class DataBaseScript : MonoBehaviour {
 	{
 		int result_ = 0;
 
-		int default_time_= Get_Data_Skill_AttackSpeed_Default ();
+		int default_speed_= Get_Data_Skill_AttackSpeed_Default ();
 
 
 		// 200 with a 12% bonus gives 200 + 24 = 224.
-		result_ = default_time_+(default_time_* (GetSkillPrice(1)[1] )/100);
+		result_ = default_speed_+(default_speed_* (GetSkillPrice(1)[1] )/100);
 
 		return result_;
 	}
@@ -707,16 +705,16 @@ public class DataBaseScript : MonoBehaviour {
 	{
 		int result_ = 0;
 
-		int default_time_= Get_Data_Skill_Item_Plus_Default (skill_index_);
+		int default_plus_= Get_Data_Skill_Item_Plus_Default (skill_index_);
 		switch(skill_index_) {
 		case 1:
-			result_ = default_time_;
+			result_ = default_plus_;
 			break;
 		case 2:
-			result_ = default_time_;
+			result_ = default_plus_;
 			break;
 		case 3:
-			result_ = default_time_;
+			result_ = default_plus_;
 			break;
 		default:
 			break;
@@ -799,27 +797,27 @@ public class DataBaseScript : MonoBehaviour {
 		// Level 10 costs 550, level 11 costs 2750, level 51 costs 130050. From about level 78 the
 		// int product passes int.MaxValue and wraps negative.
 		if (lv_ <= 10) {
-			result_ = (int)(common_gab_ + (common_gab_ * lv_));
+			result_ = common_gab_ + (common_gab_ * lv_);
 		} else if (10 < lv_ && lv_ <= 20) {
-			result_ = (int)(common_gab_ * lv_*5);
+			result_ = common_gab_ * lv_*5;
 		} else if (20 < lv_ && lv_ <= 30) {
-			result_ = (int)(common_gab_ * lv_*10);
+			result_ = common_gab_ * lv_*10;
 		} else if (30 < lv_ && lv_ <= 40) {
-			result_ = (int)(common_gab_ * lv_*25);
+			result_ = common_gab_ * lv_*25;
 		} else if (40 < lv_ && lv_ <= 50) {
-			result_ = (int)(common_gab_ * lv_*50);
+			result_ = common_gab_ * lv_*50;
 		} else if (50 < lv_ && lv_ <= 60) {
-			result_ = (int)(common_gab_ * lv_*lv_);
+			result_ = common_gab_ * lv_*lv_;
 		} else if (60 < lv_ && lv_ <= 70) {
-			result_ = (int)(common_gab_ * lv_*lv_*5);
+			result_ = common_gab_ * lv_*lv_*5;
 		} else if (70 < lv_ && lv_ <= 80) {
-			result_ = (int)(common_gab_ * lv_*lv_*10);
+			result_ = common_gab_ * lv_*lv_*10;
 		} else if (80 < lv_ && lv_ <= 90) {
-			result_ = (int)(common_gab_ * lv_*lv_*25);
+			result_ = common_gab_ * lv_*lv_*25;
 		} else if (90 < lv_ && lv_ <= 100) {
-			result_ = (int)(common_gab_ * lv_*lv_*50);
+			result_ = common_gab_ * lv_*lv_*50;
 		} else {
-			result_ = (int)(common_gab_ * lv_*lv_*100);
+			result_ = common_gab_ * lv_*lv_*100;
 
 		}
 
@@ -908,17 +906,17 @@ public class DataBaseScript : MonoBehaviour {
 
 		return data_;
 	}	
-	public bool CheckItemActive(int tr_num_)
+	public bool CheckItemActive(int item_num_)
 	{
 		bool result_ = false;
 		result_ = true;	
 
 
 
-		int lock_type_ = DataTableManager.Instance.refItem [tr_num_].ITEM_UNLOCK_INDEX;
+		int lock_type_ = DataTableManager.Instance.refItem [item_num_].ITEM_UNLOCK_INDEX;
 		if (lock_type_ != 0) 
 		{
-			int value_ = DataTableManager.Instance.refItem [tr_num_].ITEM_UNLOCK_VALUE;
+			int value_ = DataTableManager.Instance.refItem [item_num_].ITEM_UNLOCK_VALUE;
 			if (Singleton <DataManager>.Instance.gameData.playerLevel >= value_) 
 			{
 				result_ = true;
@@ -950,27 +948,27 @@ public class DataBaseScript : MonoBehaviour {
 		int result_=10;
 
 		if (lv_ <= 10) {
-			result_ = (int)(common_gab_ + (common_gab_ * lv_));
+			result_ = common_gab_ + (common_gab_ * lv_);
 		} else if (10 < lv_ && lv_ <= 20) {
-			result_ = (int)(common_gab_ * lv_*5);
+			result_ = common_gab_ * lv_*5;
 		} else if (20 < lv_ && lv_ <= 30) {
-			result_ = (int)(common_gab_ * lv_*10);
+			result_ = common_gab_ * lv_*10;
 		} else if (30 < lv_ && lv_ <= 40) {
-			result_ = (int)(common_gab_ * lv_*25);
+			result_ = common_gab_ * lv_*25;
 		} else if (40 < lv_ && lv_ <= 50) {
-			result_ = (int)(common_gab_ * lv_*50);
+			result_ = common_gab_ * lv_*50;
 		} else if (50 < lv_ && lv_ <= 60) {
-			result_ = (int)(common_gab_ * lv_*lv_);
+			result_ = common_gab_ * lv_*lv_;
 		} else if (60 < lv_ && lv_ <= 70) {
-			result_ = (int)(common_gab_ * lv_*lv_*5);
+			result_ = common_gab_ * lv_*lv_*5;
 		} else if (70 < lv_ && lv_ <= 80) {
-			result_ = (int)(common_gab_ * lv_*lv_*10);
+			result_ = common_gab_ * lv_*lv_*10;
 		} else if (80 < lv_ && lv_ <= 90) {
-			result_ = (int)(common_gab_ * lv_*lv_*25);
+			result_ = common_gab_ * lv_*lv_*25;
 		} else if (90 < lv_ && lv_ <= 100) {
-			result_ = (int)(common_gab_ * lv_*lv_*50);
+			result_ = common_gab_ * lv_*lv_*50;
 		} else {
-			result_ = (int)(common_gab_ * lv_*lv_*100);
+			result_ = common_gab_ * lv_*lv_*100;
 
 		}
 
@@ -1026,17 +1024,17 @@ public class DataBaseScript : MonoBehaviour {
 
 		return data_;
 	}
-	public bool CheckFshipActive(int tr_num_)
+	public bool CheckFshipActive(int fs_num_)
 	{
 		bool result_ = false;
 		result_ = true;	
 
 
 
-		int lock_type_ = DataTableManager.Instance.refFship [tr_num_].ITEM_UNLOCK_INDEX;
+		int lock_type_ = DataTableManager.Instance.refFship [fs_num_].ITEM_UNLOCK_INDEX;
 		if (lock_type_ != 0) 
 		{
-			int value_ = DataTableManager.Instance.refFship [tr_num_].ITEM_UNLOCK_VALUE;
+			int value_ = DataTableManager.Instance.refFship [fs_num_].ITEM_UNLOCK_VALUE;
 			if (Singleton <DataManager>.Instance.gameData.playerLevel >= value_) 
 			{
 				result_ = true;
@@ -1068,27 +1066,27 @@ public class DataBaseScript : MonoBehaviour {
 		int result_=0;
 
 		if (lv_ <= 10) {
-			result_ = (int)(common_gab_ + (common_gab_ * lv_));
+			result_ = common_gab_ + (common_gab_ * lv_);
 		} else if (10 < lv_ && lv_ <= 20) {
-			result_ = (int)(common_gab_ * lv_*5);
+			result_ = common_gab_ * lv_*5;
 		} else if (20 < lv_ && lv_ <= 30) {
-			result_ = (int)(common_gab_ * lv_*10);
+			result_ = common_gab_ * lv_*10;
 		} else if (30 < lv_ && lv_ <= 40) {
-			result_ = (int)(common_gab_ * lv_*25);
+			result_ = common_gab_ * lv_*25;
 		} else if (40 < lv_ && lv_ <= 50) {
-			result_ = (int)(common_gab_ * lv_*50);
+			result_ = common_gab_ * lv_*50;
 		} else if (50 < lv_ && lv_ <= 60) {
-			result_ = (int)(common_gab_ * lv_*lv_);
+			result_ = common_gab_ * lv_*lv_;
 		} else if (60 < lv_ && lv_ <= 70) {
-			result_ = (int)(common_gab_ * lv_*lv_*5);
+			result_ = common_gab_ * lv_*lv_*5;
 		} else if (70 < lv_ && lv_ <= 80) {
-			result_ = (int)(common_gab_ * lv_*lv_*10);
+			result_ = common_gab_ * lv_*lv_*10;
 		} else if (80 < lv_ && lv_ <= 90) {
-			result_ = (int)(common_gab_ * lv_*lv_*25);
+			result_ = common_gab_ * lv_*lv_*25;
 		} else if (90 < lv_ && lv_ <= 100) {
-			result_ = (int)(common_gab_ * lv_*lv_*50);
+			result_ = common_gab_ * lv_*lv_*50;
 		} else {
-			result_ = (int)(common_gab_ * lv_*lv_*100);
+			result_ = common_gab_ * lv_*lv_*100;
 
 		}
 
@@ -1181,7 +1179,7 @@ public class DataBaseScript : MonoBehaviour {
 
 		// Price is base times (1 + lv squared). Base 100 at level 3 gives 100 + 900 = 1000.
 		// Nothing here applies a discount.
-		int result_ = (int)(gold_price_ +(gold_price_*lv_*lv_));
+		int result_ = gold_price_ +(gold_price_*lv_*lv_);
 
 		price_ [0] = point_price_;
 		price_ [1] = result_;
@@ -1691,34 +1689,34 @@ public class DataBaseScript : MonoBehaviour {
 			getvalue_ = 1*lv_;
 			break;
 		case 1: //터렛강화비용
-			getvalue_ =(float)lv_ * 0.5f;
+			getvalue_ =lv_ * 0.5f;
 			break;
 
 		case 2: //함대 강화비용
-			getvalue_ =(float)lv_ * 0.5f;
+			getvalue_ =lv_ * 0.5f;
 			break;
 
 		case 3: //tp증가
-			getvalue_ =(float)lv_ * 1f;
+			getvalue_ =lv_ * 1f;
 			break;
 		case 4: //lp증가
-			getvalue_ =(float)lv_ * 1f;
+			getvalue_ =lv_ * 1f;
 			break;
 
 		case 5://개체딜강화
-			getvalue_ =(float)lv_ * 3f;
+			getvalue_ =lv_ * 3f;
 			break;
 		case 6://개체실버강화
-			getvalue_ =(float)lv_ * 2f;
+			getvalue_ =lv_ * 2f;
 			break;
 		case 7://개체골드강화
-			getvalue_ =(float)lv_ * 2f;
+			getvalue_ =lv_ * 2f;
 			break;
 		case 8://개체레드강화
-			getvalue_ =(float)lv_*2f;
+			getvalue_ =lv_*2f;
 			break;
 		case 9://개체아이템강화
-			getvalue_ =(float)lv_ * 2f;
+			getvalue_ =lv_ * 2f;
 			break;
 
 
@@ -1726,31 +1724,31 @@ public class DataBaseScript : MonoBehaviour {
 
 
 		case 30://팀터렛딜 강화
-			getvalue_ =(float)lv_ * 10f;
+			getvalue_ =lv_ * 10f;
 			break;
 		case 31://치명타 확율 증가
-			getvalue_ =(float)lv_ * 1f;
+			getvalue_ =lv_ * 1f;
 			break;
 		case 32://치명타 대미지 증가
-			getvalue_ =(float)lv_ * 5f;
+			getvalue_ =lv_ * 5f;
 			break;
 		case 33://터렛tp증가
-			getvalue_ =(float)lv_ * 3f;
+			getvalue_ =lv_ * 3f;
 			break;
 		case 34://함대lp증가
-			getvalue_ =(float)lv_ * 3f;
+			getvalue_ =lv_ * 3f;
 			break;
 		case 35://총 드랍템확율 증강
-			getvalue_ =(float)lv_ * 10f;
+			getvalue_ =lv_ * 10f;
 			break;
 
 		case 36://부스터 
-			// The int casts here still return a float. With max level 1 these add at most 1 to the
+			// The int products here still return a float. With max level 1 these add at most 1 to the
 			// ticket counts.
-			getvalue_ =(int)lv_*1;
+			getvalue_ =lv_*1;
 			break;
 		case 37://부스터 
-			getvalue_ =(int)lv_*1;
+			getvalue_ =lv_*1;
 			break;
 
 
@@ -1758,35 +1756,35 @@ public class DataBaseScript : MonoBehaviour {
 
 
 		case 50://dps % 증강
-			getvalue_ = (int)lv_*3;
+			getvalue_ = lv_*3;
 			break;
 		case 51://치명타 확률 증강
-			getvalue_ =(float)lv_ * 0.5f;
+			getvalue_ =lv_ * 0.5f;
 			break;
 		case 52://치명타 대미지 % 증강
-			getvalue_ = (int)lv_*2;
+			getvalue_ = lv_*2;
 			break;
 		case 53://행성함대 대미지 % 증강
-			getvalue_ = (int)lv_*3;
+			getvalue_ = lv_*3;
 			break;
 		case 54://행성함대 치명타 % 증강
-			getvalue_ = (int)lv_*2;
+			getvalue_ = lv_*2;
 			break;
 
 		case 80://종합 대미지 % 증강
-			getvalue_ = (int)lv_*3;
+			getvalue_ = lv_*3;
 			break;
 		case 81://종합 치명타 확률 증강
-			getvalue_ =(float)lv_ * 0.5f;
+			getvalue_ =lv_ * 0.5f;
 			break;
 		case 82://종합 치명타 대미지 % 증강
-			getvalue_ = (int)lv_*2;
+			getvalue_ = lv_*2;
 			break;
 		case 83://터렛 tp증가
-			getvalue_ = (int)lv_*1;
+			getvalue_ = lv_*1;
 			break;
 		case 84://함대 lp증강
-			getvalue_ = (int)lv_*1;
+			getvalue_ = lv_*1;
 			break;
 		}
 
@@ -1968,7 +1966,7 @@ public class DataBaseScript : MonoBehaviour {
 		if (player_lv_ <= 10) {
 			result_ = (int)(exp_rote_ * 2.0f);
 		} else if (10 < player_lv_ && player_lv_ <= 20) {
-			result_ = (int)(exp_rote_ * 1);
+			result_ = exp_rote_ * 1;
 		} else if (20 < player_lv_ && player_lv_ <= 30) {
 			result_ = (int)(exp_rote_ * 0.1);
 		} else if (30 < player_lv_ && player_lv_ <= 40) {
@@ -2011,14 +2009,14 @@ public class DataBaseScript : MonoBehaviour {
 		string result_=string.Empty;
 
 		// Both branches format with "N2", so whole numbers still show two decimals.
-		float getint_=(getfloat_*100);
-		if(getint_ == (int)getint_)
+		float percent_=(getfloat_*100);
+		if(percent_ == (int)percent_)
 		{
-			result_ = getint_.ToString("N2");
+			result_ = percent_.ToString("N2");
 		}
 		else
 		{
-			result_ = getint_.ToString("N2");
+			result_ = percent_.ToString("N2");
 		}
 
 
