@@ -50,7 +50,6 @@ public class Bullet_Enemy : MonoBehaviour
     {
         if (other.tag == "PLANET")
         {
-            Vector3 vec = new Vector3(0, +0.2f, 0);
             other.gameObject.SendMessage("Damaged", Damage, SendMessageOptions.DontRequireReceiver);
             Instantiate(FX_HIT, transform.position, transform.rotation);
             Destroy(this.gameObject);

@@ -17,7 +17,7 @@ public class Done_PlayerController : MonoBehaviour
 	
 	private float mousepos;
 	private float screen_width;
-	private float screen_height;
+	private float half_screen_height;
 	
 	private bool StartPlayer;
 	
@@ -33,7 +33,7 @@ public class Done_PlayerController : MonoBehaviour
 		
 		screen_width = Screen.width;
 		// Half the screen height: touches above it stop steering.
-		screen_height = Screen.height / 2f;
+		half_screen_height = Screen.height / 2f;
 		
 		Touching = false;
 		
@@ -79,13 +79,13 @@ public class Done_PlayerController : MonoBehaviour
 				
 				// A touch in the upper half stops the ship. A touch off-screen sideways in the
 				// lower half keeps the previous velocity.
-				if(Input.mousePosition.x >= 0 && Input.mousePosition.x <= screen_width && Input.mousePosition.y <=screen_height)
+				if(Input.mousePosition.x >= 0 && Input.mousePosition.x <= screen_width && Input.mousePosition.y <=half_screen_height)
 				{
 					GetComponent<Rigidbody2D>().velocity = movement * speed;
 				}
 				else
 				{ 
-					if(Input.mousePosition.y > screen_height)
+					if(Input.mousePosition.y > half_screen_height)
 					{
 						GetComponent<Rigidbody2D>().velocity = movement * 0.0f;
 					}

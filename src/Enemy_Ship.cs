@@ -234,7 +234,7 @@ public class Enemy_Ship : MonoBehaviour
 		if(Hp >0)
 		{
 		// Bar width is the remaining fraction: 30 of 120 gives 0.25.
-		bar_float = (float)((float)Hp/(float)Max_Hp);
+		bar_float = (float)Hp/(float)Max_Hp;
 		}
 		else// if zero
 		{

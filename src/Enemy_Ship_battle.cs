@@ -249,8 +249,8 @@ public class Enemy_Ship_battle : MonoBehaviour
             if (PlayerPrefs.GetInt("TQ") == 0)
             {
                 //텍스트띄우기
-                GameObject text = Instantiate(InGameObManager.instance.Ob_Text[2], transform.position, InGameObManager.instance.Ob_Text[0].transform.rotation) as GameObject;
-                text.SendMessage("SetTextData", getsliver, SendMessageOptions.DontRequireReceiver);
+                GameObject Ob_Text_ = Instantiate(InGameObManager.instance.Ob_Text[2], transform.position, InGameObManager.instance.Ob_Text[0].transform.rotation) as GameObject;
+                Ob_Text_.SendMessage("SetTextData", getsliver, SendMessageOptions.DontRequireReceiver);
             }
 
             DropItem();

@@ -133,20 +133,20 @@ public class Enemy_stone_battle : MonoBehaviour {
 	void DropItem()
 	{
 		// Range(1,101) gives 1 to 100, so a drop percent of p drops with probability p/100.
-		int Rand_Ra=Random.Range(1,101);
+		int random=Random.Range(1,101);
 		
 		if(Mission_Manager.instance.MODE==0)
 		{
-			if(Rand_Ra<=redgem_persent)
+			if(random<=redgem_persent)
 			{
-				GameObject Ob_A =Instantiate(InGameObManager.instance.Ob_Item[1],transform.position,transform.rotation) as GameObject;
+				GameObject Item =Instantiate(InGameObManager.instance.Ob_Item[1],transform.position,transform.rotation) as GameObject;
 				// Only red gems drop in mode 0; the planet roll in mode 1 spawns nothing.
-				Ob_A.SendMessage("GetNum_",1,SendMessageOptions.DontRequireReceiver);
+				Item.SendMessage("GetNum_",1,SendMessageOptions.DontRequireReceiver);
 			}
 		}
 		else if(Mission_Manager.instance.MODE==1)
 		{
-			if(Rand_Ra<=planet_persent)
+			if(random<=planet_persent)
 			{
 			}
 		}		
@@ -167,8 +167,8 @@ public class Enemy_stone_battle : MonoBehaviour {
 			// A TQ value of 0, which is also the default, shows the floating silver text.
 			if(PlayerPrefs.GetInt("TQ")==0)
 			{
-				GameObject Ob_B=Instantiate(InGameObManager.instance.Ob_Text[2],transform.position,InGameObManager.instance.Ob_Text[0].transform.rotation) as GameObject;
-				Ob_B.SendMessage("SetTextData",getsliver,SendMessageOptions.DontRequireReceiver);
+				GameObject Ob_Text_=Instantiate(InGameObManager.instance.Ob_Text[2],transform.position,InGameObManager.instance.Ob_Text[0].transform.rotation) as GameObject;
+				Ob_Text_.SendMessage("SetTextData",getsliver,SendMessageOptions.DontRequireReceiver);
 			}
 			DropItem();
 			StartCoroutine("DesThisOb");
@@ -186,7 +186,6 @@ public class Enemy_stone_battle : MonoBehaviour {
 	{
 		if(other.tag=="PLANET")
 		{
-			Vector3 AT_Pos=new Vector3(0,0.2f,0);
 			// Hitting the planet destroys the enemy with no reward.
 			other.gameObject.SendMessage("Damaged", Damage,SendMessageOptions.DontRequireReceiver);
 			

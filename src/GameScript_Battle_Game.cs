@@ -139,7 +139,7 @@ public class GameScript_Battle_Game : MonoBehaviour {
         Lasttime_GI[2] = Singleton<DataManager>.Instance.gameData.LastTime_GI_3;
         Lasttime_GI[3] = Singleton<DataManager>.Instance.gameData.LastTime_GI_4;
 
-        for(int i=0; i<4; i++)
+        for(int i=0; i<Lasttime_GI.Length; i++)
         {
             if(Lasttime_GI[i] > 0)
             {
@@ -182,11 +182,11 @@ public class GameScript_Battle_Game : MonoBehaviour {
                     TurretOb[i].SetActive(true);
                     // turretlv[i] / 5 is evaluated before the float conversion, so the level
                     // becomes a whole step count. Levels 0-4 give 0, and level 7 gives 1.
-                    float[] source = { DataBaseScript.instance.GetTurretData(i)[0], DataBaseScript.instance.GetTurretData(i)[1], Singleton<DataManager>.Instance.gameData.turretlv[i] / 5 };
+                    float[] data = { DataBaseScript.instance.GetTurretData(i)[0], DataBaseScript.instance.GetTurretData(i)[1], Singleton<DataManager>.Instance.gameData.turretlv[i] / 5 };
 
                     // RequireReceiver logs an error if the active turret has no SetTurretInput
                     // method. Every turret prefab in this array must implement it.
-                    TurretOb[i].SendMessage("SetTurretInput", source, SendMessageOptions.RequireReceiver);
+                    TurretOb[i].SendMessage("SetTurretInput", data, SendMessageOptions.RequireReceiver);
 
                 }
                 else // 가지고 있지만 착용하지 않았다면
@@ -208,9 +208,9 @@ public class GameScript_Battle_Game : MonoBehaviour {
                     ShipOb[i].SetActive(true);
                     // fshiplv[i] / 5 is whole-number division, the same as for turrets. The ship
                     // gets the level in steps of five, not a fraction.
-                    float[] source = { DataBaseScript.instance.GetFshipData(i)[0], DataBaseScript.instance.GetFshipData(i)[1], Singleton<DataManager>.Instance.gameData.fshiplv[i] / 5 };
+                    float[] data = { DataBaseScript.instance.GetFshipData(i)[0], DataBaseScript.instance.GetFshipData(i)[1], Singleton<DataManager>.Instance.gameData.fshiplv[i] / 5 };
 
-                    ShipOb[i].SendMessage("SetTurretSetting", source, SendMessageOptions.RequireReceiver);
+                    ShipOb[i].SendMessage("SetTurretSetting", data, SendMessageOptions.RequireReceiver);
 
 
                 }
@@ -246,9 +246,9 @@ public class GameScript_Battle_Game : MonoBehaviour {
                     OB_ITEM_ETC[i].SetActive(true);
                     // Item_Lv[i] / 5 is also whole-number division, so levels below 5 send 0 as
                     // the third value.
-                    float[] source = { DataBaseScript.instance.GetItemData(i)[0], DataBaseScript.instance.GetItemData(i)[1], Singleton<DataManager>.Instance.gameData.Item_Lv[i] / 5 };
+                    float[] data = { DataBaseScript.instance.GetItemData(i)[0], DataBaseScript.instance.GetItemData(i)[1], Singleton<DataManager>.Instance.gameData.Item_Lv[i] / 5 };
 
-                    OB_ITEM_ETC[i].SendMessage("SetTurretInput", source, SendMessageOptions.RequireReceiver);
+                    OB_ITEM_ETC[i].SendMessage("SetTurretInput", data, SendMessageOptions.RequireReceiver);
                 }
                 else // 가지고 있지만 착용하지 않았다면
                 {
@@ -357,8 +357,8 @@ public class GameScript_Battle_Game : MonoBehaviour {
         // The planet bonus is a percentage added on top and truncated toward zero. For example,
         // 100 silver with a bonus of 15 gives 100 + 15 = 115. Small pickups may get no bonus: 5
         // silver with 15 gives 5 + 0.
-        int SILVER1 = g_silver_ + (int)(g_silver_ * 0.01f * DataBaseScript.instance.GetPlanetData(6));
-        Get_Silver += SILVER1;
+        int amount_ = g_silver_ + (int)(g_silver_ * 0.01f * DataBaseScript.instance.GetPlanetData(6));
+        Get_Silver += amount_;
         InGameEFManager.instance.Play_Sound_Get_Item(0);
     }
     public void get_redgem(int g_rg_)

@@ -57,16 +57,16 @@ public class Quest_Script : MonoBehaviour {
 	
 	void Check_Red_Icon()
 	{
-		bool temp_A=false;
-		// The fixed indices below read temp_B up to 10, so Max_Quest_Inven must stay at 11 or
+		bool red_icon_=false;
+		// The fixed indices below read red_icon_inven_ up to 10, so Max_Quest_Inven must stay at 11 or
 		// more.
-		bool[] temp_B=new bool[Max_Quest_Inven];
+		bool[] red_icon_inven_=new bool[Max_Quest_Inven];
 		// The loop body is empty, so every flag stays false and all the icons end up hidden.
 		for(int i=0;i<Max_Quest_Inven;i++)
 		{
 		}
 
-		if(temp_A==true)
+		if(red_icon_==true)
 		{
 			Red_Icon.SetActive(true);
 		}
@@ -75,7 +75,7 @@ public class Quest_Script : MonoBehaviour {
 			Red_Icon.SetActive(false);
 		}
 		
-		if(temp_B[0]==true||temp_B[1]==true||temp_B[2]==true||temp_B[3]==true)
+		if(red_icon_inven_[0]==true||red_icon_inven_[1]==true||red_icon_inven_[2]==true||red_icon_inven_[3]==true)
 		{
 			Red_Icon_InInven[0].SetActive(true);
 		}
@@ -84,7 +84,7 @@ public class Quest_Script : MonoBehaviour {
 			Red_Icon_InInven[0].SetActive(false);
 		}
 		
-		if(temp_B[4]==true||temp_B[5]==true||temp_B[6]==true||temp_B[7]==true||temp_B[8]==true||temp_B[9]==true||temp_B[10]==true)
+		if(red_icon_inven_[4]==true||red_icon_inven_[5]==true||red_icon_inven_[6]==true||red_icon_inven_[7]==true||red_icon_inven_[8]==true||red_icon_inven_[9]==true||red_icon_inven_[10]==true)
 		{
 			Red_Icon_InInven[1].SetActive(true);
 		}

@@ -38,15 +38,14 @@ public class UIEF_W_Script : MonoBehaviour {
 	{
 		// Puts the effect at the pointer's world position under the current NGUI camera, so it has
 		// to be called while a UICamera event is being handled.
-		Vector3 CCC=UICamera.currentCamera.ScreenToWorldPoint(Input.mousePosition);
-		POS_EFFECT.transform.position=CCC;
-		GameObject Ob_Ef_B=Instantiate(UI_EFFECT[efnum_]) as GameObject;
+		POS_EFFECT.transform.position=UICamera.currentCamera.ScreenToWorldPoint(Input.mousePosition);
+		GameObject Ob_Ef_=Instantiate(UI_EFFECT[efnum_]) as GameObject;
 		// Parenting to POS_EFFECT first places the effect at the tap point with unit scale; moving
 		// it under POS_UP afterwards keeps that world position but puts it in the upper layer.
-		Ob_Ef_B.transform.parent=POS_EFFECT.transform;
-		Ob_Ef_B.transform.localPosition=new Vector3(0,0,0);
-		Ob_Ef_B.transform.localScale=new Vector3(1f,1f,1f);
-		Ob_Ef_B.transform.parent=POS_UP.transform;
+		Ob_Ef_.transform.parent=POS_EFFECT.transform;
+		Ob_Ef_.transform.localPosition=new Vector3(0,0,0);
+		Ob_Ef_.transform.localScale=new Vector3(1f,1f,1f);
+		Ob_Ef_.transform.parent=POS_UP.transform;
 	}
 	
 	
