@@ -45,7 +45,7 @@ public class Adpopcon_Listener : MonoBehaviour {
         Debug.Log(":::::: mOnGetRewardInfo :::::: " + "RewardInfo >>>>> " + campaignname + " // " + quantity);
         GetGoldTest += int.Parse(quantity);
         int getquntity = int.Parse(quantity);
-        IgaworksUnityAOS.IgaworksUnityPluginAOS.Common.didGiveRewardItem(cv, rewardkey);
+        IgaworksUnityPluginAOS.Common.didGiveRewardItem(cv, rewardkey);
         if(PlayerPrefs.GetInt(rewardkey) == 0 )
         {
             SENDGETGOLDOB.SendMessage("GetGold", getquntity , SendMessageOptions.RequireReceiver);

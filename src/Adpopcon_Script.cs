@@ -6,13 +6,12 @@ public class Adpopcon_Script : MonoBehaviour {
 	void Start () {    
 	}
 
-    void GetGold(int getgoldint)
+    void GetGold(int getgemint)
     {
-        GameScript_Main.instance.bluegem += getgoldint;
+        GameScript_Main.instance.bluegem += getgemint;
         GameScript_Main.instance.SaveAllData_InDataManager();
         EffectManager.instance.AudioPlay(1);
-        string Startmsg = "GET " + getgoldint + " BLUE GEM";
-        EffectManager.instance.SystemMessage(Startmsg, 1);
+        EffectManager.instance.SystemMessage("GET " + getgemint + " BLUE GEM", 1);
         SocialManager.instance.IGAWORKS_First("ADPOPCON");
     }
 

@@ -16,7 +16,7 @@ public class FullAD_Ingame : MonoBehaviour {
     #endregion Admob_IOS
 
 
-    private string AdsUrl;
+    private string AdsUnitId;
     private bool ActiveAds = false;
     public float StartTimeAds;
     public float StreamTimeAds;
@@ -45,7 +45,7 @@ public class FullAD_Ingame : MonoBehaviour {
 
     void Awake () {
         instance = this;
-        AdsUrl = InterstitalADMOB;
+        AdsUnitId = InterstitalADMOB;
         Check_Device();
         
 	}
@@ -59,7 +59,7 @@ public class FullAD_Ingame : MonoBehaviour {
     {
         if (Prime31.AdMobAndroid.isInterstitialReady() == false)
         {
-            Prime31.AdMobAndroid.requestInterstitial(AdsUrl);
+            Prime31.AdMobAndroid.requestInterstitial(AdsUnitId);
         }
     }
 

@@ -37,7 +37,7 @@ public class Lobby_Book_Mship : MonoBehaviour {
 		if(Numb!=0)
 		{
 			///Flame Color
-			int Star_Numb=int.Parse(DataTableManager.Instance.refMship[Numb].ITEM_STAR.ToString());
+			int Star_Numb=DataTableManager.Instance.refMship[Numb].ITEM_STAR;
 			Sprite_Flame[0].color=DataBaseScript.instance.Get_Color_Star(Star_Numb);
 			Sprite_Flame[1].color=DataBaseScript.instance.Get_Color_Star(Star_Numb);
 			
@@ -84,7 +84,7 @@ public class Lobby_Book_Mship : MonoBehaviour {
 		Label_No_Numb.text="No."+Numb.ToString();
 		
 		///Flame Color
-		int Star_Numb=int.Parse(DataTableManager.Instance.refMship[Numb].ITEM_STAR.ToString());
+		int Star_Numb=DataTableManager.Instance.refMship[Numb].ITEM_STAR;
 		Sprite_Flame[0].color=DataBaseScript.instance.Get_Color_Star(Star_Numb);
 		Sprite_Flame[1].color=DataBaseScript.instance.Get_Color_Star(Star_Numb);
 		

@@ -97,9 +97,7 @@ public class Lobby_Btn_UnlockManager : MonoBehaviour {
 	/// </summary>
 	public void Check_Btn_Unlock()
 	{
-		// Goes through ToString and int.Parse, so playerLevel's text form has to be a plain
-		// integer or this throws.
-		int Now_Lv_Player=int.Parse(Singleton<DataManager>.Instance.gameData.playerLevel.ToString());
+		int Now_Lv_Player=Singleton<DataManager>.Instance.gameData.playerLevel;
 		// The plus buttons start hidden and come back only with the second research tab.
 		BTN_PLUS_TP.SetActive(false);BTN_PLUS_LP.SetActive(false);
 		for(int i=0;i<BTN_BOT_LOCKIMG.Length;i++)
