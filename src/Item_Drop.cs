@@ -17,7 +17,7 @@ public class Item_Drop : MonoBehaviour
 	public float WaitTime_Mag = 0.2f;
 	public float Speed = 6f;
 	
-	static readonly string[] GetMethod = { "get_gold", "get_redgem", "Skillitemget", "Skillitemget", "Skillitemget", "", "get_planet", "get_mship", "get_mship_0" };
+	static readonly string[] PickupMessage = { "get_gold", "get_redgem", "Skillitemget", "Skillitemget", "Skillitemget", "", "get_planet", "get_mship", "get_mship_0" };
 	
 	private Vector3 Dir;
 	private float Stream_Time;
@@ -61,7 +61,7 @@ public class Item_Drop : MonoBehaviour
 		if(transform.position == target_)
 		{
 			int value_ = ItemType == 7 ? Index : (ItemType >= 2 && ItemType <= 4 ? ItemType - 1 : Num);
-			script_.SendMessage(GetMethod[ItemType], value_);
+			script_.SendMessage(PickupMessage[ItemType], value_);
 			script_.SendMessage("GetItem_FX");
 			Destroy(gameObject);
 		}

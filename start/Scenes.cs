@@ -132,7 +132,7 @@ public static class Scenes
 		Under(inven[4], main.Label_PlanetBattle_inshop.gameObject, main.Label_BossRaid_inshop.gameObject);
 		Under(inven[5], main.Label_O_Banner.gameObject);
 
-		for (int i = 1; i <= 12; i++)
+		for (int i = 1; i <= DataBaseScript.instance.TURRET_MAX_NUM; i++)
 			Card<Btn_Turret>("Btn_Turret", i, main.UI_T_Inven_Turret[(i - 1) / 4], "BTN_BUY", "BTR", "BTN_UPGRADE", "UTR", "BTN_ONOFF", "BTR_ONOFF", "BTN_INFOR", null);
 		for (int i = 1; i <= 8; i++)
 		{
@@ -143,7 +143,7 @@ public static class Scenes
 		for (int tab = 0; tab < research.Length; tab++)
 			foreach (int r in research[tab])
 				Card<Btn_Planet>("Btn_Planet", r, main.UI_T_Inven_Reserch[tab], "BTN_UPGRADE", "UPN");
-		for (int i = 1; i <= 41; i++)
+		for (int i = 1; i <= DataBaseScript.instance.MSHIP_MAX_NUM; i++)
 		{
 			Card<Btn_Mship>("Btn_Mship", i, main.Ob_UI_Middle_3_1[i <= 20 ? 0 : 1], "BTN_BUY", "BMS", "BTN_UPGRADE", "UMS", "BTN_SELECT", "SMS");
 			Card<Lobby_Book_Mship>("Lobby_Book_Mship", i, main.UI_T_Inven_Book[i <= 20 ? 0 : 1]);
@@ -390,7 +390,7 @@ public static class Scenes
 		});
 	}
 
-	/// <summary>Enemies are tagged ENEMY, with a trigger collider and a rigidbody.</summary>
+	/// <summary>Gives an object a tag (ENEMY, PLANET), a trigger collider and a rigidbody.</summary>
 	static void Body(Component c, string tag, float width, float height)
 	{
 		c.gameObject.tag = tag;
